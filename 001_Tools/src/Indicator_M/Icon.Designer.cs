@@ -1,0 +1,26 @@
+namespace Tools.Indicator_M
+{
+    partial class Icon
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Name = "Icon";
+            this.Size = new System.Drawing.Size(50, 50);
+            this.ResumeLayout(false);
+        }
+    }
+}
