@@ -405,7 +405,7 @@ namespace NorteNo
                                         if (ToolList[l].ID == BindList[i].IP_out)
                                         {
                                             ToolList[l].freeIN[BindList[i].IP_out_ch] = true;
-                                            ToolList[j].parametr = "delete";
+                                            ToolList[j].set_parametr("delete");
                                             ToolList[l].indata[BindList[i].IP_out_ch] = new List<string>();
                                         }
                                     }
@@ -418,7 +418,7 @@ namespace NorteNo
                                     BindList[i].changOutParent(ToolList[j].C);
 
                                     free = false;
-                                    ToolList[j].parametr = "set";
+                                    ToolList[j].set_parametr("set");
 
                                 }
                                 else
@@ -447,7 +447,7 @@ namespace NorteNo
                             {
                                 ToolList[j].freeIN[BindList[i].IP_out_ch] = true;
                                 ToolList[j].indata[BindList[i].IP_out_ch] = new List<string>();
-                                ToolList[j].parametr = "delete";
+                                ToolList[j].set_parametr("delete");
                             }
                         }
                         BindList[i].free = true;

@@ -83,6 +83,11 @@ namespace Tools.Archive
             P2_rec.Location = new Point(0, this.Height - P1_close.Height);
             P2_rec.Parent = this;
             P2_rec_redraw();
+            P2_rec.MouseDown += new MouseEventHandler(P2_rec_MouseDown);
+            P2_rec.MouseUp += new MouseEventHandler(P2_rec_MouseUp);
+            P2_rec.MouseEnter += new EventHandler(P2_rec_MouseEnter);
+            P2_rec.MouseLeave += new EventHandler(P2_rec_MouseLeave);
+            P2_rec.MouseClick += new MouseEventHandler(P2_rec_MouseClick);
             #endregion
             // The icon is sent behind the two 10x10 buttons so they stay clickable where they
             // overlap it.

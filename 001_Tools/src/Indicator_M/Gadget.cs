@@ -35,7 +35,7 @@ namespace Tools.Indicator_M
         /// </summary>
         public String options = "new";
 
-        PictureBox P1_close = new PictureBox();
+        protected PictureBox P1_close = new PictureBox();
         /// <summary>
         /// s1 is true while the pointer is outside the close button, s2 is true while it is held
         /// down; together they pick the cross thickness.
@@ -46,8 +46,8 @@ namespace Tools.Indicator_M
         /// <summary>
         /// Text drawn in PB; "Off" is shown until SETGET finds a "Параметр" entry.
         /// </summary>
-        String parametr = "Off";
-        PictureBox PB = new PictureBox();
+        protected String parametr = "Off";
+        protected PictureBox PB = new PictureBox();
         bool FlagMove = false;
         bool Flag_Delay = true;
 

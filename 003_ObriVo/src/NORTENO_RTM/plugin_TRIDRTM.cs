@@ -241,7 +241,11 @@ namespace ObriVo.NORTENO_RTM
         //-------------------------------------------------------------------------------
         private void P3_MouseClick(object sender, EventArgs e)
         {
-            
+            // A new step goes beside the last one; BoardW scrolls once they pass its width.
+            Control last = BoardW.Controls[BoardW.Controls.Count - 1];
+            Step a = new Step();
+            a.Location = new Point(last.Location.X + last.Width + 5, last.Location.Y);
+            a.Parent = BoardW;
         }
         //................................................................................
         private class Step : System.Windows.Forms.Panel

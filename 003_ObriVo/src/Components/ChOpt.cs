@@ -1,0 +1,74 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ObriVo
+{
+    /// <summary>
+    /// Channel panel: Controls[0] holds the value labels label4 (Параметр), label5 (Уставка),
+    /// label6 (Уставка аварийной сигнализации) and label9 (Гистерезис) with their captions.
+    /// </summary>
+    public class ChOpt : UserControl
+    {
+        public ChOpt()
+        {
+            this.Size = new Size(135, 92);
+            Panel box = new Panel();
+            box.Dock = DockStyle.Fill;
+            box.BackColor = Color.DimGray;
+            box.BorderStyle = BorderStyle.FixedSingle;
+            box.Parent = this;
+            NortenoOpt.Row(box, "Параметр", "label4", 7);
+            NortenoOpt.Row(box, "Уставка", "label5", 27);
+            NortenoOpt.Row(box, "Авария", "label6", 47);
+            NortenoOpt.Row(box, "Гистер.", "label9", 67);
+        }
+    }
+
+    /// <summary>
+    /// Device info panel: Controls[1] holds label4 (model), label5 (type) and label6 (the fourth
+    /// field of the info block) with their captions.
+    /// </summary>
+    public class NortenoOpt : UserControl
+    {
+        public NortenoOpt()
+        {
+            this.Size = new Size(135, 92);
+            this.BackColor = Color.DimGray;
+            Label title = new Label();
+            title.Text = "ТРИД";
+            title.ForeColor = Color.White;
+            title.Location = new Point(3, 3);
+            title.Parent = this;
+            Panel box = new Panel();
+            box.Location = new Point(0, 22);
+            box.Size = new Size(135, 70);
+            box.Parent = this;
+            Row(box, "Модель", "label4", 7);
+            Row(box, "Тип", "label5", 27);
+            Row(box, "Поле 4", "label6", 47);
+        }
+
+        /// <summary>
+        /// A caption at the left and a value label named name at x 46.
+        /// </summary>
+        internal static void Row(Control box, string caption, string name, int y)
+        {
+            Label c = new Label();
+            c.Text = caption;
+            c.Font = new Font("Microsoft Sans Serif", 7);
+            c.ForeColor = Color.White;
+            c.Location = new Point(1, y);
+            c.Size = new Size(45, 20);
+            c.TextAlign = ContentAlignment.MiddleLeft;
+            c.Parent = box;
+            Label v = new Label();
+            v.Name = name;
+            v.Text = "none";
+            v.ForeColor = Color.White;
+            v.Location = new Point(46, y);
+            v.Size = new Size(60, 20);
+            v.TextAlign = ContentAlignment.MiddleLeft;
+            v.Parent = box;
+        }
+    }
+}
