@@ -36,9 +36,9 @@ static class Ui
     public static void Key(Control c, Keys k) { Fire(c, "KeyDown", new KeyEventArgs(k)); }
 
     /// <summary>
-    /// Presses the button giving r in the next modal window, such as a message box.
+    /// Runs act on the next modal window, such as a message box or a dialog, once it is open.
     /// </summary>
-    public static void Answer(DialogResult r)
+    public static void Modal(Action<Form> act)
     {
         Timer t = new Timer();
         t.Interval = 50;
@@ -46,15 +46,35 @@ static class Ui
         {
             foreach (Form f in Application.OpenForms)
             {
-                if (!f.Modal) continue;
-                Button b = Find<Button>(f, x => x.Text == r.ToString());
-                if (b == null) continue;
+                if (!f.Modal || !f.Visible) continue;
                 t.Dispose();
-                b.PerformClick();
+                act(f);
                 return;
             }
         };
         t.Start();
+    }
+
+    /// <summary>
+    /// Presses the button giving r in the next message box.
+    /// </summary>
+    public static void Answer(DialogResult r)
+    {
+        Modal(f => Find<Button>(f, b => b.Text == r.ToString()).PerformClick());
+    }
+
+    /// <summary>
+    /// Lets the message loop run (timers, background replies) until done holds or the time is up.
+    /// </summary>
+    public static bool Pump(Func<bool> done, int ms)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(ms);
+        while (!done() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(5);
+        }
+        return done();
     }
 
     public static T Find<T>(Control root, Func<T, bool> match) where T : Control

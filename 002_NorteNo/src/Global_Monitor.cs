@@ -214,7 +214,7 @@ namespace NorteNo
             //-------------------//
 
             look.Dock = DockStyle.Fill;
-            look.Image = Image.FromFile(Application.StartupPath + "\\podl.bmp");
+            look.Image = Image.FromFile(Application.StartupPath + "/podl.bmp");
             look.ImageAlign = ContentAlignment.MiddleLeft;
 
             look.Visible = true;
@@ -405,7 +405,7 @@ namespace NorteNo
                                         if (ToolList[l].ID == BindList[i].IP_out)
                                         {
                                             ToolList[l].freeIN[BindList[i].IP_out_ch] = true;
-                                            ToolList[j].set_parametr("delete");
+                                            ToolList[l].set_parametr("delete");
                                             ToolList[l].indata[BindList[i].IP_out_ch] = new List<string>();
                                         }
                                     }
@@ -1527,7 +1527,7 @@ namespace NorteNo
                     // value is loaded from the Images folder beside the executable.
                     if (InOut[i + 1] != "null")
                     {
-                        I = Image.FromFile(Application.StartupPath + "\\Images\\" + InOut[i + 1]);
+                        I = Image.FromFile(Application.StartupPath + "/Images/" + InOut[i + 1]);
                         BACK_IMAGE = InOut[i + 1];
                     }
 
@@ -1810,8 +1810,8 @@ namespace NorteNo
 
         #region Система работы сохранения проекта
         /// <summary>
-        /// Splits a full file path at its last backslash. For example "C:\P\a.cnd" gives path
-        /// "C:\P" and name "a.cnd". A path with no backslash falls back to NewProject.cnd in
+        /// Splits a full file path at its last backslash or slash. For example "C:\P\a.cnd" gives
+        /// path "C:\P" and name "a.cnd". A path with neither falls back to NewProject.cnd in
         /// Projects.
         /// </summary>
         void SET_P_N(string s, out string path, out string name)
@@ -1822,12 +1822,12 @@ namespace NorteNo
             bool state = false;
             for (int i = 0; i < s.Length; i++)
             {
-                if (s[i].ToString() == "\\") state = true;
+                if (s[i].ToString() == "\\" || s[i].ToString() == "/") state = true;
             }
 
             if (state)
             {
-                while (l >= 0 && s[l].ToString() != "\\")
+                while (l >= 0 && s[l].ToString() != "\\" && s[l].ToString() != "/")
                 {
                     l--;
                 }
@@ -1846,6 +1846,59 @@ namespace NorteNo
                 name = "NewProject.cnd";
             }
 
+        }
+
+        /// <summary>
+        /// Writes the file that OpenProject reads, section by section, each value behind a key
+        /// prefix of the length OpenProject skips.
+        /// </summary>
+        void SaveProject(string name, string path)
+        {
+            List<string> F = new List<string>();
+            for (int i = 0; i < Devices.Count; i++)
+            {
+                string CH = "", DS = "";
+                for (int k = 0; k < Devices[i].outdata_.Length; k++) CH += Devices[i].outdata_[k].ActiveCH ? "1" : "0";
+                for (int k = 0; k < Devices[i].info_opt.Length; k++) DS += Devices[i].info_opt[k].C.Visible ? "1" : "0";
+                F.Add("[device]");
+                F.Add("type=" + Devices[i].type);
+                F.Add("adress=" + Devices[i].adr);
+                F.Add("IP=" + Devices[i].IP);
+                F.Add("X=" + Devices[i].plugin.Location.X);
+                F.Add("Y=" + Devices[i].plugin.Location.Y);
+                F.Add("PX=" + DevPanLIST[i].Location.X);
+                F.Add("PY=" + DevPanLIST[i].Location.Y);
+                F.Add("channel=" + CH);
+                F.Add("io=" + DS);
+                F.Add("options=" + Devices[i].options);
+            }
+            for (int i = 0; i < ToolList.Count; i++)
+            {
+                string free = "", opt;
+                for (int k = 0; k < ToolList[i].freeIN.Count; k++) free += ToolList[i].freeIN[k] ? "1" : "0";
+                ToolList[i].set_options(out opt);
+                F.Add("[tool]");
+                F.Add("type=" + ToolList[i].type);
+                F.Add("ID=" + ToolList[i].ID);
+                F.Add("free=" + free);
+                F.Add("X=" + ToolList[i].C.Location.X);
+                F.Add("Y=" + ToolList[i].C.Location.Y);
+                F.Add("settings=" + opt);
+            }
+            for (int i = 0; i < BindList.Count; i++)
+            {
+                F.Add("[bind]");
+                F.Add("IP_in=" + BindList[i].IP_in);
+                F.Add("IP_in_ch=" + BindList[i].IP_in_ch);
+                F.Add("IP_out=" + BindList[i].IP_out);
+                F.Add("IP_out_ch=" + BindList[i].IP_out_ch);
+                F.Add("free=" + BindList[i].free);
+            }
+            F.Add("[BackImage]");
+            F.Add(BACK_IMAGE);
+            F.Add("[SPEEDZ]");
+            F.Add(Program.speedZ.ToString());
+            File.WriteAllLines(path + name, F);
         }
 
         /// <summary>

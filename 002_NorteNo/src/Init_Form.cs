@@ -666,6 +666,7 @@ namespace NorteNo
         {
             string[] regread = { "FF00" };
             int[] numbread = { 4 };
+            PW.RequestDeviceParam(regread, new[] { numbread[0].ToString("X4") }, adres, new[] { "03" });
         }
 
         private void button1_Click(object sender, EventArgs e)

@@ -544,7 +544,8 @@ namespace ObriVo
            }
 
            // Walks the panel's control tree by name ("Base", "panel1", "panel2", "I1" to "I4",
-           // "opt1"); renaming any of these controls breaks the lookup.
+           // "opt1"); renaming any of these controls breaks the lookup. The other panels are
+           // hidden above, so their buttons are switched off.
            for (int i = 0; i < plugin.Controls.Count; i++)
            {
                if (plugin.Controls[i].Name == "Base")
@@ -569,7 +570,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I2")
@@ -577,7 +578,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I3")
@@ -585,7 +586,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I4")
@@ -593,7 +594,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                            }
@@ -662,7 +663,7 @@ namespace ObriVo
                            for (int k = 0; k < plugin.Controls[i].Controls[j].Controls.Count; k++)
                            {
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "opt1")
-                                   plugin.Controls[i].Controls[j].Controls[k].Visible = false;
+                                   ((opt)plugin.Controls[i].Controls[j].Controls[k]).on = false;
                            }
                        }//panel2
 
@@ -682,7 +683,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I3")
@@ -690,7 +691,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I4")
@@ -698,7 +699,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                            }
@@ -746,7 +747,7 @@ namespace ObriVo
                            for (int k = 0; k < plugin.Controls[i].Controls[j].Controls.Count; k++)
                            {
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "opt1")
-                                   plugin.Controls[i].Controls[j].Controls[k].Visible = false;
+                                   ((opt)plugin.Controls[i].Controls[j].Controls[k]).on = false;
                            }
                        }//panel2
 
@@ -759,7 +760,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I2")
@@ -774,7 +775,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I4")
@@ -782,7 +783,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                            }
@@ -829,7 +830,7 @@ namespace ObriVo
                            for (int k = 0; k < plugin.Controls[i].Controls[j].Controls.Count; k++)
                            {
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "opt1")
-                                   plugin.Controls[i].Controls[j].Controls[k].Visible = false;
+                                   ((opt)plugin.Controls[i].Controls[j].Controls[k]).on = false;
                            }
                        }//panel2
 
@@ -842,7 +843,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I2")
@@ -850,7 +851,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I3")
@@ -865,7 +866,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                            }
@@ -911,7 +912,7 @@ namespace ObriVo
                            for (int k = 0; k < plugin.Controls[i].Controls[j].Controls.Count; k++)
                            {
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "opt1")
-                                   plugin.Controls[i].Controls[j].Controls[k].Visible = false;
+                                   ((opt)plugin.Controls[i].Controls[j].Controls[k]).on = false;
                            }
                        }//panel2
 
@@ -924,7 +925,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I2")
@@ -932,7 +933,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I3")
@@ -940,7 +941,7 @@ namespace ObriVo
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
                                        if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
-                                           plugin.Controls[i].Controls[j].Controls[k].Controls[h].Visible = false;
+                                           ((opt)plugin.Controls[i].Controls[j].Controls[k].Controls[h]).on = false;
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I4")

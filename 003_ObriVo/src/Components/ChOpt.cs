@@ -17,7 +17,7 @@ namespace ObriVo
             box.BackColor = Color.DimGray;
             box.BorderStyle = BorderStyle.FixedSingle;
             box.Parent = this;
-            NortenoOpt.Row(box, "Параметр", "label4", 7);
+            NortenoOpt.Row(box, "Парам.", "label4", 7);
             NortenoOpt.Row(box, "Уставка", "label5", 27);
             NortenoOpt.Row(box, "Авария", "label6", 47);
             NortenoOpt.Row(box, "Гистер.", "label9", 67);

@@ -6,11 +6,18 @@ using System.Windows.Forms;
 namespace ObriVo
 {
     /// <summary>
-    /// 15×15 toggle button: a click flips on and redraws it.
+    /// 15×15 toggle button: a click flips on and redraws it; setting on from outside redraws
+    /// it too.
     /// </summary>
     public class opt : UserControl
     {
-        public bool on = true;
+        bool state = true;
+
+        public bool on
+        {
+            get { return state; }
+            set { state = value; state1(); }
+        }
 
         public opt()
         {
@@ -32,7 +39,6 @@ namespace ObriVo
         void opt_MouseClick(object sender, MouseEventArgs e)
         {
             on = !on;
-            state1();
         }
     }
 
