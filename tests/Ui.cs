@@ -42,11 +42,13 @@ static class Ui
     {
         Timer t = new Timer();
         t.Interval = 50;
+        int seen = 0;
         t.Tick += delegate
         {
             foreach (Form f in Application.OpenForms)
             {
-                if (!f.Modal || !f.Visible) continue;
+                // Acts once the window has stood open for a few ticks, ready for input.
+                if (!f.Modal || !f.Visible || ++seen < 4) continue;
                 t.Dispose();
                 act(f);
                 return;

@@ -1,13 +1,36 @@
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace ObriVo
 {
     /// <summary>
+    /// A pop-up panel of the device tile. DeviceSTR disposes it when the tile goes, also while the
+    /// main window is being disposed; if the focus was inside the panel, Mono's WinForms then
+    /// searches forever for a control to take it (no control can be selected any more). The
+    /// containers let go of the focus first: Mono's ActiveControl setter ignores null, so its
+    /// field is cleared (where there is no such field, nothing is done).
+    /// </summary>
+    public class PopUp : UserControl
+    {
+        static FieldInfo active = typeof(ContainerControl).GetField("active_control", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        protected override void Dispose(bool disposing)
+        {
+            for (Control c = Parent; disposing && active != null && c != null; c = c.Parent)
+            {
+                Control focused = c is ContainerControl ? (Control)active.GetValue(c) : null;
+                if (focused != null && (focused == this || Contains(focused))) active.SetValue(c, null);
+            }
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>
     /// Channel panel: Controls[0] holds the value labels label4 (Параметр), label5 (Уставка),
     /// label6 (Уставка аварийной сигнализации) and label9 (Гистерезис) with their captions.
     /// </summary>
-    public class ChOpt : UserControl
+    public class ChOpt : PopUp
     {
         public ChOpt()
         {
@@ -28,7 +51,7 @@ namespace ObriVo
     /// Device info panel: Controls[1] holds label4 (model), label5 (type) and label6 (the fourth
     /// field of the info block) with their captions.
     /// </summary>
-    public class NortenoOpt : UserControl
+    public class NortenoOpt : PopUp
     {
         public NortenoOpt()
         {

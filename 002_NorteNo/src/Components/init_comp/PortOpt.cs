@@ -29,7 +29,7 @@ namespace NorteNo.Components.init_comp
             Row("Пауза опроса, мс", speed, 190);
             speed.Minimum = 1;
             speed.Maximum = 60000;
-            port.SelectedItem = Program.ActivePort;
+            if (port.Items.Contains(Program.ActivePort)) port.SelectedItem = Program.ActivePort;
             speed.Value = Program.speedZ;
             Button ok = new Button();
             ok.Text = "OK";
