@@ -43,7 +43,7 @@ public class MonitorTests
     /// <summary>
     /// "+", then the address and OK in AddDevicer, then the channel count.
     /// </summary>
-    static DeviceSTR Add(Global_Monitor g, string adr, string channels)
+    internal static DeviceSTR Add(Global_Monitor g, string adr, string channels)
     {
         Ui.Fire(DR(g).panel5, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
         AddDevicer ad = Application.OpenForms.Cast<Form>().Select(f => Ui.Of<AddDevicer>(f)).Last(a => a != null);
@@ -291,4 +291,12 @@ public class MonitorTests
             Assert.Equal(2, Devices(g).Count);
         }
     }
+}
+
+/// <summary>
+/// The main window's own steps, for the other test classes.
+/// </summary>
+static class MonitorTestsAccess
+{
+    public static DeviceSTR Add(Global_Monitor g, string adr, string channels) { return MonitorTests.Add(g, adr, channels); }
 }
