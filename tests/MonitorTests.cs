@@ -293,6 +293,84 @@ public class MonitorTests
     }
 }
 
+public class ProjectMenuTests
+{
+    static void Menu(Global_Monitor g, string item) { Ui.Get<ToolStripMenuItem>(g, item).PerformClick(); }
+    static List<DeviceSTR> Devices(Global_Monitor g) { return Ui.Get<List<DeviceSTR>>(g, "Devices"); }
+
+    /// <summary>
+    /// Types the path into the next file dialog and presses its button.
+    /// </summary>
+    static void FileDialog(string path, string button)
+    {
+        Ui.Modal(f =>
+        {
+            Ui.Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Ui.Find<Button>(f, b => b.Text == button).PerformClick();
+        });
+    }
+
+    static void Caption(Global_Monitor g)
+    {
+        Control bar = Ui.Get<Control>(g, "plate2");
+        Ui.Fire(bar.Controls.Cast<Control>().Single(c => c.GetType() == typeof(Tools.Label_.Icon)), "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+    }
+
+    [Fact]
+    public void Save_create_open_save_under_a_name_save_as_about_and_exit_with_the_prompt()
+    {
+        Home.Reset("/dev/ttyUSB0");
+        string projects = Home.Dir + "/Projects/";
+        File.Delete(projects + "plant2.cnd");
+        Global_Monitor g = new Global_Monitor();
+        try
+        {
+            g.Show();
+            MonitorTests.Add(g, "5", "2");
+            Menu(g, "сохранитьПроектToolStripMenuItem");
+            File.Copy(projects + "NewProject.cnd", projects + "plant.cnd", true);
+
+            Ui.Answer(DialogResult.No);
+            Menu(g, "создатьПроектToolStripMenuItem");
+            Assert.Empty(Devices(g));
+
+            Ui.Answer(DialogResult.No);
+            FileDialog(projects + "plant.cnd", "Open");
+            Menu(g, "открытьПроектToolStripMenuItem");
+            Assert.Equal("5", Devices(g).Single().adr);
+            Assert.Equal("NORTENO-Monitor - plant.cnd", g.Text);
+
+            FileDialog(projects + "plant2.cnd", "Save");
+            Menu(g, "сохранитьПроектToolStripMenuItem");
+            Assert.Contains("adress=5", File.ReadAllText(projects + "plant2.cnd"));
+            Assert.Equal("NORTENO-Monitor - plant2.cnd", g.Text);
+            Assert.Equal("plant2.cnd", File.ReadAllLines(Home.Dir + "/FileInf.log")[0]);
+
+            Caption(g);
+            Menu(g, "сохранитьПроектКакToolStripMenuItem");
+            Assert.Contains("type=Label_", File.ReadAllText(projects + "NewProject.cnd"));
+
+            string about = null;
+            Ui.Modal(f => { about = f.Text; Ui.Find<Button>(f, b => b.Text == "OK").PerformClick(); });
+            Menu(g, "оПрограммаToolStripMenuItem");
+            Assert.Equal("О программе", about);
+
+            Caption(g);
+            Ui.Answer(DialogResult.Cancel);
+            Menu(g, "выходToolStripMenuItem");
+            Assert.False(g.IsDisposed);
+            Ui.Answer(DialogResult.Yes);
+            Menu(g, "выходToolStripMenuItem");
+            Assert.True(g.IsDisposed);
+            Assert.Equal(2, File.ReadAllText(projects + "NewProject.cnd").Split(new[] { "type=Label_" }, StringSplitOptions.None).Length - 1);
+        }
+        finally
+        {
+            g.Dispose();
+        }
+    }
+}
+
 /// <summary>
 /// The main window's own steps, for the other test classes.
 /// </summary>

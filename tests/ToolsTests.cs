@@ -173,6 +173,16 @@ public class ToolsTests
             Assert.True(rec.Enabled);
             t.BeholdState(true);
             Assert.False(dot.Enabled);
+
+            t.BeholdState(false);
+            PictureBox cross = Ui.Get<PictureBox>(t.C, "P1_close");
+            Ui.Answer(DialogResult.Cancel);
+            Ui.Fire(cross, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Assert.False(t.C.IsDisposed);
+            Ui.Answer(DialogResult.Yes);
+            Ui.Fire(cross, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Assert.True(t.C.IsDisposed);
+            Assert.False(File.Exists(file));
         }
     }
 
@@ -201,6 +211,18 @@ public class ToolsTests
         Ui.Fire(all, "Click", EventArgs.Empty);
         Assert.Equal(6, list.Items.Count);
         Assert.Equal(3, chart.Series[0].Points.Count);
+
+        Directory.CreateDirectory(Application.StartupPath + "/Archive");
+        File.WriteAllLines(Application.StartupPath + "/Archive/t17.txt", rows);
+        string copy = Path.GetTempPath() + "t17-export.txt";
+        File.Delete(copy);
+        Ui.Modal(f =>
+        {
+            Ui.Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = copy;
+            Ui.Find<Button>(f, b => b.Text == "Save").PerformClick();
+        });
+        Ui.Fire(w.Controls.Cast<Control>().Single(c => c.Text == "Экспорт"), "Click", EventArgs.Empty);
+        Assert.Equal(rows, File.ReadAllLines(copy));
         w.Dispose();
 
         Ui.Answer(DialogResult.OK);
