@@ -41,6 +41,11 @@ public class ToolsTests
                 typeof(Tools.Monitor.Gadget), typeof(Tools.Archive.Archive), typeof(Tools.Label_.Gadget) };
             for (int i = 0; i < bar.Controls.Count; i++)
             {
+                // Hovering keeps the icon's window: a recreated one loses the click under Mono.
+                IntPtr window = bar.Controls[i].Handle;
+                Ui.Fire(bar.Controls[i], "MouseEnter", EventArgs.Empty);
+                Ui.Fire(bar.Controls[i], "MouseLeave", EventArgs.Empty);
+                Assert.Equal(window, bar.Controls[i].Handle);
                 Ui.Fire(bar.Controls[i], "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 int n = Array.IndexOf(types, board.TYPE);
                 Tool_Item t = Place(plan, board.TYPE);

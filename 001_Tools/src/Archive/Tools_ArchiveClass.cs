@@ -561,15 +561,16 @@ namespace Tools.Archive
             this.BackgroundImage = B;
         }
         /// <summary>
-        /// A border shows only while the mouse is over the icon.
+        /// A border shows only while the mouse is over the icon. It is drawn: a BorderStyle
+        /// change makes Mono recreate the window, which then enters and leaves without end.
         /// </summary>
         void Icon_MouseEnter(object sender, EventArgs e)
         {
-            this.BorderStyle = BorderStyle.FixedSingle;
+            ControlPaint.DrawBorder(CreateGraphics(), ClientRectangle, Color.Black, ButtonBorderStyle.Solid);
         }
         void Icon_MouseLeave(object sender, EventArgs e)
         {
-            this.BorderStyle = BorderStyle.None;
+            Invalidate();
         }
 
         protected override void Dispose(bool disposing)

@@ -28,15 +28,17 @@ namespace Tools.Indicator_M
         }
 
         /// <summary>
-        /// The border appears only while the pointer is over the icon, as hover feedback.
+        /// The border appears only while the pointer is over the icon, as hover feedback. It is
+        /// drawn: a BorderStyle change makes Mono recreate the window, which then enters and
+        /// leaves without end and loses the click.
         /// </summary>
         private void Icon_MouseEnter(object sender, EventArgs e)
         {
-            this.BorderStyle = BorderStyle.FixedSingle;
+            ControlPaint.DrawBorder(CreateGraphics(), ClientRectangle, Color.Black, ButtonBorderStyle.Solid);
         }
         private void Icon_MouseLeave(object sender, EventArgs e)
         {
-            this.BorderStyle = BorderStyle.None;
+            Invalidate();
         }
     }
 }

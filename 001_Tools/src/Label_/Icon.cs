@@ -34,15 +34,16 @@ namespace Tools.Label_
  
         }
         /// <summary>
-        /// The border appears only while the pointer is over the icon.
+        /// The border appears only while the pointer is over the icon. It is drawn: a BorderStyle
+        /// change makes Mono recreate the window, which then enters and leaves without end.
         /// </summary>
         private void Icon_MouseEnter(object sender, EventArgs e)
         {
-            this.BorderStyle = BorderStyle.FixedSingle;
+            ControlPaint.DrawBorder(CreateGraphics(), ClientRectangle, Color.Black, ButtonBorderStyle.Solid);
         }
         private void Icon_MouseLeave(object sender, EventArgs e)
         {
-            this.BorderStyle = BorderStyle.None;
+            Invalidate();
         }
     }
 }
