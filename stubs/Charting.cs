@@ -23,13 +23,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Axis AxisY = new Axis();
     }
 
-    public class DataPointCollection : List<PointF>
+    /// <summary>
+    /// Points as { x, y }; a DateTime x is kept as an OLE date (days, in double precision).
+    /// </summary>
+    public class DataPointCollection : List<double[]>
     {
         internal Control Owner;
         public void AddXY(object x, object y)
         {
             double xv = x is DateTime ? ((DateTime)x).ToOADate() : Convert.ToDouble(x);
-            Add(new PointF((float)xv, (float)Convert.ToDouble(y)));
+            Add(new[] { xv, Convert.ToDouble(y) });
             if (Owner != null) Owner.Invalidate();
         }
     }
@@ -69,12 +72,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (Series s in Series)
             {
                 if (s.Points.Count < 2) continue;
-                float x0 = s.Points[0].X, x1 = s.Points[s.Points.Count - 1].X;
-                float dx = x1 > x0 ? x1 - x0 : 1, dy = (float)(y.Maximum - y.Minimum);
+                double x0 = s.Points[0][0], x1 = s.Points[s.Points.Count - 1][0];
+                double dx = x1 > x0 ? x1 - x0 : 1, dy = y.Maximum - y.Minimum;
                 PointF[] p = new PointF[s.Points.Count];
                 for (int i = 0; i < p.Length; i++)
-                    p[i] = new PointF(r.Left + (s.Points[i].X - x0) / dx * r.Width,
-                                      r.Bottom - (s.Points[i].Y - (float)y.Minimum) / dy * r.Height);
+                    p[i] = new PointF(r.Left + (float)((s.Points[i][0] - x0) / dx * r.Width),
+                                      r.Bottom - (float)((s.Points[i][1] - y.Minimum) / dy * r.Height));
                 e.Graphics.DrawLines(Pens.Blue, p);
             }
         }
