@@ -25,13 +25,13 @@ public class MonitorTests
         return g;
     }
 
-    static List<DeviceSTR> Devices(Global_Monitor g) { return Ui.Get<List<DeviceSTR>>(g, "Devices"); }
+    internal static List<DeviceSTR> Devices(Global_Monitor g) { return Ui.Get<List<DeviceSTR>>(g, "Devices"); }
     static List<DevPanel> Panels(Global_Monitor g) { return Ui.Get<List<DevPanel>>(g, "DevPanLIST"); }
     static List<DataBind> Binds(Global_Monitor g) { return Ui.Get<List<DataBind>>(g, "BindList"); }
     static List<Tool_Item> Tools(Global_Monitor g) { return Ui.Get<List<Tool_Item>>(g, "ToolList"); }
     static DrPanel DR(Global_Monitor g) { return Ui.Get<DrPanel>(g, "DR"); }
     static Control Plan(Global_Monitor g) { return Ui.Get<Control>(g, "plate1"); }
-    static void Menu(Global_Monitor g, string item) { Ui.Get<ToolStripMenuItem>(g, item).PerformClick(); }
+    internal static void Menu(Global_Monitor g, string item) { Ui.Get<ToolStripMenuItem>(g, item).PerformClick(); }
 
     static void Refresh(Global_Monitor g)
     {
@@ -244,11 +244,7 @@ public class MonitorTests
             Drop(Channel(g, d, 1), dig.C);
             Program.speedZ = 700;
 
-            Ui.Modal(f =>
-            {
-                Ui.Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = pic;
-                Ui.Find<Button>(f, b => b.Text == "Open").PerformClick();
-            });
+            Ui.FileDialog(pic, "Open");
             Menu(g, "ыToolStripMenuItem");
             Assert.True(File.Exists(Home.Dir + "/Images/back.jpg"));
 
@@ -295,20 +291,8 @@ public class MonitorTests
 
 public class ProjectMenuTests
 {
-    static void Menu(Global_Monitor g, string item) { Ui.Get<ToolStripMenuItem>(g, item).PerformClick(); }
-    static List<DeviceSTR> Devices(Global_Monitor g) { return Ui.Get<List<DeviceSTR>>(g, "Devices"); }
-
-    /// <summary>
-    /// Types the path into the next file dialog and presses its button.
-    /// </summary>
-    static void FileDialog(string path, string button)
-    {
-        Ui.Modal(f =>
-        {
-            Ui.Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-            Ui.Find<Button>(f, b => b.Text == button).PerformClick();
-        });
-    }
+    static void Menu(Global_Monitor g, string item) { MonitorTests.Menu(g, item); }
+    static List<DeviceSTR> Devices(Global_Monitor g) { return MonitorTests.Devices(g); }
 
     static void Caption(Global_Monitor g)
     {
@@ -335,12 +319,12 @@ public class ProjectMenuTests
             Assert.Empty(Devices(g));
 
             Ui.Answer(DialogResult.No);
-            FileDialog(projects + "plant.cnd", "Open");
+            Ui.FileDialog(projects + "plant.cnd", "Open");
             Menu(g, "открытьПроектToolStripMenuItem");
             Assert.Equal("5", Devices(g).Single().adr);
             Assert.Equal("NORTENO-Monitor - plant.cnd", g.Text);
 
-            FileDialog(projects + "plant2.cnd", "Save");
+            Ui.FileDialog(projects + "plant2.cnd", "Save");
             Menu(g, "сохранитьПроектToolStripMenuItem");
             Assert.Contains("adress=5", File.ReadAllText(projects + "plant2.cnd"));
             Assert.Equal("NORTENO-Monitor - plant2.cnd", g.Text);
@@ -369,12 +353,4 @@ public class ProjectMenuTests
             g.Dispose();
         }
     }
-}
-
-/// <summary>
-/// The main window's own steps, for the other test classes.
-/// </summary>
-static class MonitorTestsAccess
-{
-    public static DeviceSTR Add(Global_Monitor g, string adr, string channels) { return MonitorTests.Add(g, adr, channels); }
 }

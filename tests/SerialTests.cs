@@ -70,7 +70,7 @@ public class SerialTests
         using (Global_Monitor g = new Global_Monitor())
         {
             g.Show();
-            DeviceSTR d = MonitorTestsAccess.Add(g, "1", "4"), silent = MonitorTestsAccess.Add(g, "7", "1");
+            DeviceSTR d = MonitorTests.Add(g, "1", "4"), silent = MonitorTests.Add(g, "7", "1");
             var panels = Ui.Get<List<NorteNo.Components.AllComp.DevPanel>>(g, "DevPanLIST");
             var play = Ui.Get<NorteNo.Components.AllComp.DrPanel>(g, "DR").panel4;
             Ui.Fire(play, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));

@@ -221,11 +221,7 @@ public class ToolsTests
         File.WriteAllLines(Application.StartupPath + "/Archive/t17.txt", rows);
         string copy = Path.GetTempPath() + "t17-export.txt";
         File.Delete(copy);
-        Ui.Modal(f =>
-        {
-            Ui.Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = copy;
-            Ui.Find<Button>(f, b => b.Text == "Save").PerformClick();
-        });
+        Ui.FileDialog(copy, "Save");
         Ui.Fire(w.Controls.Cast<Control>().Single(c => c.Text == "Экспорт"), "Click", EventArgs.Empty);
         Assert.Equal(rows, File.ReadAllLines(copy));
         w.Dispose();

@@ -66,6 +66,18 @@ static class Ui
     }
 
     /// <summary>
+    /// Types the path into the next file dialog and presses its button ("Open" or "Save").
+    /// </summary>
+    public static void FileDialog(string path, string button)
+    {
+        Modal(f =>
+        {
+            Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Find<Button>(f, b => b.Text == button).PerformClick();
+        });
+    }
+
+    /// <summary>
     /// Lets the message loop run (timers, background replies) until done holds or the time is up.
     /// </summary>
     public static bool Pump(Func<bool> done, int ms)
@@ -107,13 +119,7 @@ static class Ui
 
     public static T Of<T>(Control root) where T : Control
     {
-        foreach (Control c in root.Controls)
-        {
-            if (c is T) return (T)c;
-            T d = Of<T>(c);
-            if (d != null) return d;
-        }
-        return null;
+        return Find<T>(root, c => true);
     }
 }
 
