@@ -72,14 +72,23 @@ public class InitFormTests
             Assert.Equal("/dev/ttyUSB0", Ui.Get<ComboBox>(op, "port").Text);
             Ui.Get<ComboBox>(op, "V").Text = "19200";
             Ui.Get<ComboBox>(op, "parity").Text = "Even";
+            Ui.Get<ComboBox>(op, "bit_").Text = "7";
             Ui.Get<NumericUpDown>(op, "speed").Value = 700;
             Ui.Find<Button>(op, b => b.Text == "OK").PerformClick();
             Assert.True(op.IsDisposed);
             Assert.True(f.Enabled);
-            Assert.Equal("4 3", Home.Sql("SELECT V || ' ' || parity FROM Comconfig WHERE com = '/dev/ttyUSB0'"));
+            Assert.Equal("4 3 2", Home.Sql("SELECT V || ' ' || parity || ' ' || bit_ FROM Comconfig WHERE com = '/dev/ttyUSB0'"));
             Assert.Equal(700, Program.speedZ);
             Assert.Equal(19200, f.PORT.BaudRate);
             Assert.Equal(Parity.Even, f.PORT.Parity);
+            Assert.Equal(7, f.PORT.DataBits);
+            // The port opens with these settings on every poll, not only when the speed changes.
+            for (int poll = 0; poll < 2; poll++)
+            {
+                Scan(f);
+                Assert.True(Ui.Pump(() => Message(f) == "Выберите устройство", 40000));
+                Assert.Equal(new[] { "001: ТРИД", "005: ТРИД" }, Ui.Get<ListBox>(f, "listBox1").Items.Cast<string>());
+            }
         }
     }
 

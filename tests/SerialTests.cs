@@ -97,6 +97,7 @@ public class SerialTests
             Ui.Modal(f => Ui.Find<Button>(f, b => b.Text == "OK").PerformClick());
             Ui.Get<ToolStripMenuItem>(g, "настройкиCOMПToolStripMenuItem").PerformClick();
             Assert.False(panels[1].ban);
+            Assert.True(g.Enabled);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace NorteNo.Components.init_comp
 {
     /// <summary>
     /// Port settings of the active user: the stored indexes in the order and tables that
-    /// refresh_port_ASCII decodes, the port and the poll pause. OK saves them and disposes the
+    /// refresh_port_ASCII decodes, the port and the poll pause. OK saves them, closes and disposes the
     /// window, whose callers then apply them.
     /// </summary>
     public class PortOpt : UserControl
@@ -95,7 +95,10 @@ namespace NorteNo.Components.init_comp
 
             Program.ActivePort = com;
             Program.speedZ = (int)speed.Value;
-            FindForm().Dispose();
+            // Closed first: a modal window disposed unclosed leaves its owner disabled under Mono.
+            Form w = FindForm();
+            w.Close();
+            w.Dispose();
         }
     }
 }
