@@ -179,6 +179,19 @@ public class ToolsTests
             t.BeholdState(true);
             Assert.False(dot.Enabled);
 
+            // Unlinked with its file deleted, it writes no more to that file.
+            Ui.Answer(DialogResult.Yes);
+            t.set_parametr("delete");
+            Assert.Equal("new", t.options);
+            Assert.False(File.Exists(file));
+            Feed(t, "26.0");
+            Ui.Tick(rec);
+            Assert.False(File.Exists(file));
+            t.set_parametr("set");
+            ss = Ui.Of<Tools.Archive.SET_name>(plan.P);
+            ss.textBox1.Text = "t16";
+            Ui.Click(ss.button1);
+
             t.BeholdState(false);
             PictureBox cross = Ui.Get<PictureBox>(t.C, "P1_close");
             Ui.Answer(DialogResult.Cancel);
@@ -188,6 +201,16 @@ public class ToolsTests
             Ui.Fire(cross, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Assert.True(t.C.IsDisposed);
             Assert.False(File.Exists(file));
+
+            // Linked but not yet named: the viewer finds the archive empty, and Yes at the cross
+            // has no file to delete.
+            Tool_Item u = Place(plan, "Archive");
+            u.set_parametr("set");
+            Ui.Answer(DialogResult.OK);
+            Ui.Fire(Ui.Get<PictureBox>(u.C, "P3_work"), "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Ui.Answer(DialogResult.Yes);
+            Ui.Fire(Ui.Get<PictureBox>(u.C, "P1_close"), "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Assert.True(u.C.IsDisposed);
         }
     }
 
@@ -229,6 +252,13 @@ public class ToolsTests
         Ui.Answer(DialogResult.OK);
         w = new Tools.Archive.WorkArchive(new[] { "13.12.2026 10:00:00 BEGIN" }, "t17.txt");
         Assert.True(w.IsDisposed);
+
+        // Under a culture with a decimal point the values are read as written.
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        w = new Tools.Archive.WorkArchive(new[] { "12/12/2026 09:00:00 BEGIN", "12/12/2026 09:00:10 25.5" }, "t17.txt");
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+        Assert.Equal(25.5, (double)Ui.Of<ListBox>(w).Items[1]);
+        w.Dispose();
     }
 
     [Fact]

@@ -179,6 +179,7 @@ namespace Tools
 
         public void changOutParent(Control OUT)
         {
+            OUTparent.LocationChanged -= new EventHandler(OUTparent_LocationChanged);
             OUTparent = OUT;
             OUTparent.LocationChanged += new EventHandler(OUTparent_LocationChanged);
         }

@@ -121,7 +121,8 @@ namespace Tools.Archive
         }
         /// <summary>
         /// Cancel leaves everything unchanged and returns the current file name. Yes deletes the
-        /// file and No keeps it, but both unlink the archive and return "new".
+        /// file and No keeps it, but both unlink the archive, so nothing more is written to it,
+        /// and return "new".
         /// </summary>
         public void DeleteFile(out string file)
         {
@@ -129,11 +130,12 @@ namespace Tools.Archive
             DialogResult DR = MessageBox.Show("Удалить файл архива?", "Архив", MessageBoxButtons.YesNoCancel,MessageBoxIcon.Question);
             if (DR != DialogResult.Cancel)
             {
-                if (DR == DialogResult.Yes)
+                if (DR == DialogResult.Yes & this.File_ != "")
                 {
                     System.IO.File.Delete(Application.StartupPath + "/Archive/" + this.File_);
                 }
                 file = "new";
+                this.File_ = "";
                 archL = false;
             }
         }
@@ -257,11 +259,16 @@ namespace Tools.Archive
                 }
                 else
                 {
-                    G.DrawLine(new Pen(Color.DimGray,3), 1, 1, 8, 8);
-                    G.DrawLine(new Pen(Color.DimGray, 3), 8, 1, 1, 8);
+                    Pen P = new Pen(Color.DimGray, 3);
+                    G.DrawLine(P, 1, 1, 8, 8);
+                    G.DrawLine(P, 8, 1, 1, 8);
+                    P.Dispose();
                 }
             }
+            G.Dispose();
+            Image old = P1_close.BackgroundImage;
             P1_close.BackgroundImage = B;
+            if (old != null) old.Dispose();
         }
         void P1_close_MouseEnter(object sender, EventArgs e)
         {
@@ -295,7 +302,7 @@ namespace Tools.Archive
                 var r = MessageBox.Show("Удалить файл архива?", "Сообщение", d);
                 if(r != DialogResult.Cancel)
                 {
-                    if(r == DialogResult.Yes)
+                    if(r == DialogResult.Yes & File_ != "")
                     {
                         File.Delete(Application.StartupPath + "\\Archive\\" + File_);
                     }
@@ -353,7 +360,10 @@ namespace Tools.Archive
                     }
                 } 
             }
+            G.Dispose();
+            Image old = P2_rec.BackgroundImage;
              P2_rec.BackgroundImage = B;
+            if (old != null) old.Dispose();
         }
         void P2_rec_MouseEnter(object sender, EventArgs e)
         {
@@ -424,7 +434,10 @@ namespace Tools.Archive
                     G.FillEllipse(Brushes.CadetBlue, 0, 16, 30, 10);
                 }
             } 
+            G.Dispose();
+            Image old = P3_work.BackgroundImage;
             P3_work.BackgroundImage = B;
+            if (old != null) old.Dispose();
         }
         void P3_work_MouseEnter(object sender, EventArgs e)
         {
@@ -448,11 +461,12 @@ namespace Tools.Archive
         }       
         /// <summary>
         /// Reads the whole archive into memory for the viewer. File_ must name an existing file in
-        /// the Archive folder.
+        /// the Archive folder; before a name is set the viewer gets no rows and says the archive
+        /// is empty.
         /// </summary>
         void P3_work_MouseClick(object sender, EventArgs e)
         {
-            string[] mas_str =
+            string[] mas_str = File_ == "" ? new string[0] :
                 System.IO.File.ReadAllLines(Application.StartupPath + "\\Archive\\" + File_);                            
 	        Form Form1 = new WorkArchive(mas_str, File_);
         }

@@ -79,11 +79,12 @@ namespace Tools.Archive
                         }
                         k1++;
                     }
-                    // A "BEGIN" value leaves FT[i] at 0, while DT[i] is still parsed.
+                    // A "BEGIN" value leaves FT[i] at 0, while DT[i] is still parsed. The value is
+                    // read with a comma as its decimal separator, whatever the culture.
                     if (s != "BEGIN")
                     {
                         s = s.Replace(".", ",");
-                        FT[i] = Convert.ToDouble(s);
+                        FT[i] = Convert.ToDouble(s, new System.Globalization.CultureInfo("ru-RU"));
                     }
                     s = "";
                 }
@@ -169,11 +170,15 @@ namespace Tools.Archive
             SF.FileName = File;
             SF.InitialDirectory = Application.StartupPath + "\\ExportData";
             if (SF.ShowDialog() != DialogResult.OK)
+            {
+                SF.Dispose();
                 return;
+            }
             string S=Application.StartupPath + "\\Archive\\" + File;
             // The source is the file under Archive in the startup folder. An existing file at the
             // chosen path is overwritten.
             System.IO.File.Copy(S, SF.FileName, true);
+            SF.Dispose();
         }
         #endregion 
 

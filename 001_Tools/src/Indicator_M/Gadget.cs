@@ -90,6 +90,7 @@ namespace Tools.Indicator_M
             P1_close.MouseLeave += new EventHandler(P1_close_MouseLeave);
             P1_close.MouseClick += new MouseEventHandler(P1_close_MouseClick);
             //---------------------------------------------------------
+            Disposed += new EventHandler(Gadget_Disposed);
         }
 
         //--------------------------------------ВНЕШНИЕ ЭЛЕМЕНТЫ
@@ -178,7 +179,8 @@ namespace Tools.Indicator_M
             // starting at (2,2).
             e.Graphics.FillRectangle(Brushes.Blue, 0, 0, this.Width, this.Height);
             e.Graphics.FillRectangle(Brushes.White, 2, 2, this.Width-4, this.Height-4);
-            e.Graphics.DrawString(parametr, new Font("Microsoft Sans Serif", 12), Brushes.Black, 2, 2);
+            using (Font F = new Font("Microsoft Sans Serif", 12))
+                e.Graphics.DrawString(parametr, F, Brushes.Black, 2, 2);
         }
 
         /// <summary>
@@ -205,11 +207,16 @@ namespace Tools.Indicator_M
                 }
                 else
                 {
-                    g2.DrawLine(new Pen(Color.Black, 3), 1, 1, 8, 8);
-                    g2.DrawLine(new Pen(Color.Black, 3), 8, 1, 1, 8);
+                    Pen p3 = new Pen(Color.Black, 3);
+                    g2.DrawLine(p3, 1, 1, 8, 8);
+                    g2.DrawLine(p3, 8, 1, 1, 8);
+                    p3.Dispose();
                 }
             }
+            g2.Dispose();
+            Image old = P1_close.BackgroundImage;
             P1_close.BackgroundImage = tmp2;
+            if (old != null) old.Dispose();
         }
         private void P1_close_MouseEnter(object sender, EventArgs e)
         {

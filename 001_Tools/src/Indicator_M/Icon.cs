@@ -19,7 +19,10 @@ namespace Tools.Indicator_M
             // The frame spans x 2..47 and y 18..32, inside the 50×50 size set by
             // InitializeComponent.
             g.DrawRectangle(Pens.Black, 2, 18, 45, 14);
-            g.DrawString("123", new Font("Microsoft Sans Serif", 8), Brushes.Black, 3, 19);
+            Font f = new Font("Microsoft Sans Serif", 8);
+            g.DrawString("123", f, Brushes.Black, 3, 19);
+            f.Dispose();
+            g.Dispose();
 
             //-----------------------------------
             this.MouseEnter += new EventHandler(Icon_MouseEnter);

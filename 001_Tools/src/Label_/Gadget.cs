@@ -88,6 +88,9 @@ namespace Tools.Label_
             // Height-2 keeps the bottom dashed edge inside the bitmap when drawn from y=1.
             g.DrawRectangle(p, 0, 1, this.Width-1, Height-2);
             g.FillRectangle(gbr, 0, 0, this.Width, 10);
+            p.Dispose();
+            gbr.Dispose();
+            g.Dispose();
             this.BackgroundImage = tmp;            
         }
         //----------------------------------------------------------------внешние элементы
@@ -164,11 +167,16 @@ namespace Tools.Label_
                 }
                 else
                 {
-                    g2.DrawLine(new Pen(Color.White, 3), 1, 1, 8, 8);
-                    g2.DrawLine(new Pen(Color.White, 3), 8, 1, 1, 8);
+                    Pen p3 = new Pen(Color.White, 3);
+                    g2.DrawLine(p3, 1, 1, 8, 8);
+                    g2.DrawLine(p3, 8, 1, 1, 8);
+                    p3.Dispose();
                 }
             }
+            g2.Dispose();
+            Image old = P1_close.BackgroundImage;
             P1_close.BackgroundImage = tmp2;
+            if (old != null) old.Dispose();
         }
         private void P1_close_MouseEnter(object sender, EventArgs e)
         {

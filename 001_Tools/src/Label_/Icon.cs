@@ -25,7 +25,11 @@ namespace Tools.Label_
             p.DashPattern = dashValues;
             // The 40×20 frame at (4,14) stays centred vertically in the 50 px tile.
             g.DrawRectangle(p, 4, 14, 40, 20);
-            g.DrawString("Надпись", new Font("Microsoft Sans Serif", 7, FontStyle.Regular), Brushes.Black, 5, 18);                
+            Font f = new Font("Microsoft Sans Serif", 7, FontStyle.Regular);
+            g.DrawString("Надпись", f, Brushes.Black, 5, 18);                
+            f.Dispose();
+            p.Dispose();
+            g.Dispose();
 
             //-----------------------------------
             this.MouseEnter += new EventHandler(Icon_MouseEnter);
