@@ -56,6 +56,11 @@ public class InitFormTests
             Assert.Equal("/dev/ttyUSB1", f.PORT.PortName);
             Assert.Equal(9600, f.PORT.BaudRate);
             Assert.Equal(8, f.PORT.DataBits);
+
+            // A stored stop-bit index of 3 (none) gives one stop bit.
+            Home.Sql("UPDATE Comconfig SET stopbit = 3");
+            Ports(f).SelectedItem = "/dev/ttyUSB0";
+            Assert.Equal(StopBits.One, f.PORT.StopBits);
         }
     }
 
@@ -118,6 +123,17 @@ public class InitFormTests
             Assert.Equal(new[] { "1", "5" }, Program.Dev.Select(x => x[1]));
             Assert.True(f.IsDisposed);
         }
+
+        // A port that does not open, here one that is gone, is said to be taken.
+        System.Diagnostics.Process socat = System.Diagnostics.Process.Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB7 pty,raw,echo=0");
+        Assert.True(Ui.Pump(() => System.IO.File.Exists("/dev/ttyUSB7"), 3000));
+        using (Init_Form f = Open("/dev/ttyUSB7"))
+        {
+            socat.Kill();
+            System.IO.File.Delete("/dev/ttyUSB7");
+            Scan(f);
+            Assert.Equal("Порт занят другим приложением", Message(f));
+        }
     }
 
     [Fact]
@@ -128,7 +144,9 @@ public class InitFormTests
             Scan(f);
             Ui.Pump(() => false, 300);
             Form waitF = Application.OpenForms.Cast<Form>().Last();
-            Ui.Get<Button>(Ui.Of<WaitPort>(waitF), "button1").PerformClick();
+            WaitPort wait = Ui.Of<WaitPort>(waitF);
+            Ui.Get<Button>(wait, "button1").PerformClick();
+            Assert.False(Ui.Get<Timer>(wait, "T").Enabled);
             Assert.True(Ui.Pump(() => Message(f) == "Активных устройств не найдено", 5000));
             Assert.True(Ui.Get<NorteNo.Components.PortWorkMODbus>(f, "PW").device.All(x => !x));
             Assert.Empty(f.DeviceSource);

@@ -98,6 +98,12 @@ public class MonitorTests
         Ui.Modal(f => Ui.Find<Button>(f, b => b.Text == "OK").PerformClick());
         using (Global_Monitor g = Open(false))
             Assert.Equal(SerialPort0(), Program.ActivePort);
+
+        // A stored stop-bit index of 3 (none) gives one stop bit.
+        Home.Reset("/dev/ttyUSB0");
+        Home.Sql("INSERT INTO Comconfig VALUES ('Оператор', '/dev/ttyUSB0', 3, 0, 3, 3, 0)");
+        using (Global_Monitor g = Open(false))
+            Assert.Equal(System.IO.Ports.StopBits.One, Program.ActiveP.StopBits);
     }
 
     static string SerialPort0() { return System.IO.Ports.SerialPort.GetPortNames()[0]; }
@@ -243,6 +249,18 @@ public class MonitorTests
             Ui.Key(Ui.Get<TextBox>(cap.C, "textBox1"), Keys.Return);
             Drop(Channel(g, d, 1), dig.C);
             Program.speedZ = 700;
+            // A caption closed with its cross is gone from the project.
+            Tool_Item gone = Place(g, typeof(Tools.Label_.Icon), 400, 200);
+            Ui.Fire(Ui.Get<PictureBox>(gone.C, "P1_close"), "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Refresh(g);
+            Assert.DoesNotContain(gone, Tools(g));
+
+            // A picture that could not be copied into Images is not kept.
+            Directory.Delete(Home.Dir + "/Images", true);
+            Ui.FileDialog(pic, "Open");
+            Menu(g, "ыToolStripMenuItem");
+            Assert.Equal("null", Ui.Get<string>(g, "BACK_IMAGE"));
+            Directory.CreateDirectory(Home.Dir + "/Images");
 
             Ui.FileDialog(pic, "Open");
             Menu(g, "ыToolStripMenuItem");
@@ -306,6 +324,8 @@ public class ProjectMenuTests
         Home.Reset("/dev/ttyUSB0");
         string projects = Home.Dir + "/Projects/";
         File.Delete(projects + "plant2.cnd");
+        File.Delete(projects + "plant3.cnd");
+        File.Delete(projects + "plant4.cnd");
         Global_Monitor g = new Global_Monitor();
         try
         {
@@ -314,6 +334,7 @@ public class ProjectMenuTests
             Menu(g, "сохранитьПроектToolStripMenuItem");
             File.Copy(projects + "NewProject.cnd", projects + "plant.cnd", true);
 
+            Caption(g);
             Ui.Answer(DialogResult.No);
             Menu(g, "создатьПроектToolStripMenuItem");
             Assert.Empty(Devices(g));
@@ -324,6 +345,13 @@ public class ProjectMenuTests
             Assert.Equal("5", Devices(g).Single().adr);
             Assert.Equal("NORTENO-Monitor - plant.cnd", g.Text);
 
+            // A cancelled save dialog writes nothing and keeps the name.
+            File.Delete(projects + "NewProject.cnd");
+            Ui.Modal(f => Ui.Find<Button>(f, b => b.Text == "Cancel").PerformClick());
+            Menu(g, "сохранитьПроектToolStripMenuItem");
+            Assert.False(File.Exists(projects + "NewProject.cnd"));
+            Assert.Equal("NORTENO-Monitor - plant.cnd", g.Text);
+
             Ui.FileDialog(projects + "plant2.cnd", "Save");
             Menu(g, "сохранитьПроектToolStripMenuItem");
             Assert.Contains("adress=5", File.ReadAllText(projects + "plant2.cnd"));
@@ -331,8 +359,10 @@ public class ProjectMenuTests
             Assert.Equal("plant2.cnd", File.ReadAllLines(Home.Dir + "/FileInf.log")[0]);
 
             Caption(g);
+            Ui.FileDialog(projects + "plant3.cnd", "Save");
             Menu(g, "сохранитьПроектКакToolStripMenuItem");
-            Assert.Contains("type=Label_", File.ReadAllText(projects + "NewProject.cnd"));
+            Assert.Contains("type=Label_", File.ReadAllText(projects + "plant3.cnd"));
+            Assert.Equal("NORTENO-Monitor - plant3.cnd", g.Text);
 
             string about = null;
             Ui.Modal(f => { about = f.Text; Ui.Find<Button>(f, b => b.Text == "OK").PerformClick(); });
@@ -343,10 +373,10 @@ public class ProjectMenuTests
             Ui.Answer(DialogResult.Cancel);
             Menu(g, "выходToolStripMenuItem");
             Assert.False(g.IsDisposed);
-            Ui.Answer(DialogResult.Yes);
+            Ui.Modal(f => { Ui.FileDialog(projects + "plant4.cnd", "Save"); Ui.Find<Button>(f, b => b.Text == "Yes").PerformClick(); });
             Menu(g, "выходToolStripMenuItem");
             Assert.True(g.IsDisposed);
-            Assert.Equal(2, File.ReadAllText(projects + "NewProject.cnd").Split(new[] { "type=Label_" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(2, File.ReadAllText(projects + "plant4.cnd").Split(new[] { "type=Label_" }, StringSplitOptions.None).Length - 1);
         }
         finally
         {

@@ -121,6 +121,7 @@ namespace NorteNo
                 Program.ActiveUser = dataReader.GetString(0);
                 //-------------------------------------//
             }
+            dataReader.Close();
 
 
             string[] com = SerialPort.GetPortNames();
@@ -366,10 +367,10 @@ namespace NorteNo
 
                         for (int k = 0; k < ToolList[j].ClientRect.Count; k++)
                         {
-                            // The freeIN check is indexed by the bind's old channel, not by k, and
-                            // the rectangle test uses the non-short-circuit '&'. Every operand is
+                            // The freeIN check is indexed by the input k under the drop, and the
+                            // rectangle test uses the non-short-circuit '&'. Every operand is
                             // therefore evaluated, including both array lookups.
-                            if (ToolList[j].freeIN[BindList[i].IP_out_ch]
+                            if (ToolList[j].freeIN[k]
                                 &
                                 X > ToolList[j].C.Location.X + ToolList[j].RectdP[k].X
                                 &
@@ -392,7 +393,7 @@ namespace NorteNo
                                 if (status)
                                 {
                                     BindList[i].free = false;
-                                    ToolList[j].freeIN[BindList[i].IP_out_ch] = false;
+                                    ToolList[j].freeIN[k] = false;
 
                                     BindList[i].OUTparent = ToolList[j].C;
                                     BindList[i].OUTcontrol.Location = new Point(ToolList[j].C.Location.X + ToolList[j].dP[k].X, ToolList[j].C.Location.Y + ToolList[j].dP[k].Y);
@@ -550,7 +551,7 @@ namespace NorteNo
                 DelC = 0;
                 Delay.Enabled = false;
             }
-            DelC++;
+            else DelC++;
         }
         /// <summary>
         /// Restarts the poll cycle whenever any device has a request with command "06". This runs
@@ -608,6 +609,7 @@ namespace NorteNo
 
                 if (ToolList[i].C.IsDisposed)
                 {
+                    num_del = i;
 
                     //обнуление связей устройств
                     //--------------------------//
@@ -638,7 +640,6 @@ namespace NorteNo
                                 }
                             }
                             BindList.RemoveAt(j);
-                            num_del = i;
                             Pan.Invalidate();
                         }
                     }
@@ -801,9 +802,9 @@ namespace NorteNo
         }
 
         /// <summary>
-        /// The start/stop button. Starting rebuilds the port from the saved settings, opens it with
-        /// open errors ignored, locks the project menu items and starts every timer. Stopping halts
-        /// polling and closes the port.
+        /// The start/stop button. Starting rebuilds the port from the saved settings, opens it (a
+        /// port that does not open is said and nothing starts), locks the project menu items and
+        /// starts every timer. Stopping halts polling and closes the port.
         /// </summary>
         void DRpanel4_MouseClick(object sender, EventArgs e)
         {
@@ -824,7 +825,10 @@ namespace NorteNo
                 }
                 catch
                 {
-
+                    // The port could not be opened, so polling does not start.
+                    DR.stateST = false;
+                    MessageBox.Show("Порт занят другим приложением");
+                    return;
                 }
     
                 создатьПроектToolStripMenuItem.Enabled = false;
@@ -1203,7 +1207,8 @@ namespace NorteNo
             if (bytes[3] == 0) sb = StopBits.One;
             if (bytes[3] == 1) sb = StopBits.OnePointFive;
             if (bytes[3] == 2) sb = StopBits.Two;
-            if (bytes[3] == 3) sb = StopBits.None;
+            // Index 3 (no stop bits) is not a setting a serial port takes, so it gives one.
+            if (bytes[3] == 3) sb = StopBits.One;
 
             // The protocol value read into the fifth byte is not applied to the port.
             Program.ActiveP = new SerialPort(portname, BR, par, bit, sb);
@@ -1491,6 +1496,7 @@ namespace NorteNo
                         if (k3 != -1)
                         {
                             DT.IP_out = ip_out;
+                            DT.IP_out_ch = in_out;
                             DT.dPout = ToolList[k3].dP[in_out];
                             DT.changOutParent(ToolList[k3].C);
                             DT.OUTcontrol.Location = new Point(ToolList[k3].C.Location.X + ToolList[k3].dP[in_out].X, ToolList[k3].C.Location.Y + ToolList[k3].dP[in_out].Y);
@@ -1499,11 +1505,11 @@ namespace NorteNo
                         BindList.Add(DT);
                     }
 
-                    // A tool can also be a bind source. Here the stored in_out indexes the tool's
-                    // output points, not its input points.
+                    // A tool can also be a bind source. Here the stored in_in indexes the tool's
+                    // output points, as in_out indexes the target's input points.
                     if (k2 != -1)
                     {
-                        DataBind DT = new DataBind(plate1, ToolList[k2].C, ToolList[k2].dP_out[in_out], ip_in, in_in, Pan);
+                        DataBind DT = new DataBind(plate1, ToolList[k2].C, ToolList[k2].dP_out[in_in], ip_in, in_in, Pan);
                         DT.OUTcontrol.MouseUp += new MouseEventHandler(OUTcontrol_MouseUp);
 
                         DT.free = ST;
@@ -1511,6 +1517,7 @@ namespace NorteNo
                         if (k3 != -1)
                         {
                             DT.IP_out = ip_out;
+                            DT.IP_out_ch = in_out;
                             DT.dPout = ToolList[k3].dP[in_out];
                             DT.changOutParent(ToolList[k3].C);
                             DT.OUTcontrol.Location = new Point(ToolList[k3].C.Location.X + ToolList[k3].dP[in_out].X, ToolList[k3].C.Location.Y + ToolList[k3].dP[in_out].Y);
@@ -1601,7 +1608,7 @@ namespace NorteNo
             // Unsaved changes are offered for saving first, and Cancel aborts the open.
             if (!saved)
             {
-                DialogResult dr = MessageBox.Show("Сохранение проекта", "Сохранить текущий проект?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                DialogResult dr = MessageBox.Show("Сохранить текущий проект?", "Сохранение проекта", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dr == System.Windows.Forms.DialogResult.Cancel)
                 {
                     out_bool = false;
@@ -1646,7 +1653,7 @@ namespace NorteNo
         {
             if (!saved)
             {
-                DialogResult dr = MessageBox.Show("Сохранение проекта", "Сохранить текущий проект?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                DialogResult dr = MessageBox.Show("Сохранить текущий проект?", "Сохранение проекта", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dr == System.Windows.Forms.DialogResult.Cancel)
                 {
                     return;
@@ -1685,21 +1692,18 @@ namespace NorteNo
         //--------------------//
         private void сохранитьПроектКакToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The name is reset to NewProject.cnd before SAVE_PR, which takes the no-dialog branch
-            // for that name.
-            Program.ProjectNAME = "NewProject.cnd";
-            SAVE_PR();
+            // SAVE_PR always asks for the file here, whatever the project's name.
+            SAVE_PR(true);
         }
         //--------------------//
         //Создать проект
         //--------------//
         private void создатьПроектToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The name is compared with "NewProject" without the extension, so the prompt is shown
-            // for the default name too.
-            if (Program.ProjectNAME != "NewProject")
+            // Unsaved changes are offered for saving first, and Cancel aborts.
+            if (!saved)
             {
-                DialogResult dr = MessageBox.Show("Сохранение проекта", "Сохранить текущий проект?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                DialogResult dr = MessageBox.Show("Сохранить текущий проект?", "Сохранение проекта", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dr == System.Windows.Forms.DialogResult.Cancel)
                 {
                     return;
@@ -1724,6 +1728,7 @@ namespace NorteNo
                 ClearAll();
                 Program.ProjectNAME = "NewProject.cnd";
                 Program.ProjectPath = Application.StartupPath + "\\Projects";
+                this.Text = "NORTENO-Monitor - " + "NewProject.cnd";
                 saved = false;
                 tableLayoutPanel1.Enabled = true;
                 SET_BEHOLD(false);
@@ -1734,7 +1739,7 @@ namespace NorteNo
         {
             if (!saved)
             {
-                DialogResult dr = MessageBox.Show("Сохранение проекта", "Сохранить текущий проект?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                DialogResult dr = MessageBox.Show("Сохранить текущий проект?", "Сохранение проекта", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dr == System.Windows.Forms.DialogResult.Cancel)
                 {
                     e.Cancel = true;
@@ -1903,11 +1908,12 @@ namespace NorteNo
 
         /// <summary>
         /// A project still named NewProject.cnd is written straight into the Projects folder
-        /// without a dialog, and only when unsaved. Any other name opens the save dialog.
+        /// without a dialog, and only when unsaved. Any other name, or saveAs, opens the save
+        /// dialog.
         /// </summary>
-        void SAVE_PR()
+        void SAVE_PR(bool saveAs = false)
         {
-            if (Program.ProjectNAME == "NewProject.cnd")
+            if (Program.ProjectNAME == "NewProject.cnd" & !saveAs)
             {
                 if (!saved)
                 {
@@ -1926,9 +1932,8 @@ namespace NorteNo
                 SV.Title = "Сохранение проекта";
                 SV.FileName = Program.ProjectNAME;
                 SV.InitialDirectory = Application.StartupPath + "\\Projects";
-                SV.ShowDialog();
 
-                if (SV.FileName != "")
+                if (SV.ShowDialog() == DialogResult.OK)
                 {
                     SET_P_N(SV.FileName, out Program.ProjectPath, out Program.ProjectNAME);
                     SaveProject(Program.ProjectNAME, Program.ProjectPath + "\\");
@@ -1937,10 +1942,11 @@ namespace NorteNo
                     this.Text = "NORTENO-Monitor - " + Program.ProjectNAME;
                     File.AppendAllLines(Application.StartupPath + "\\FileInf.log", inout);
                 }
+                else return;
 
             }
 
-            // saved becomes true even when the save dialog was cancelled.
+            // saved becomes true once the project is written; a cancelled dialog leaves it.
             saved = true;
         }
 
@@ -1980,9 +1986,9 @@ namespace NorteNo
 
                 try
                 {
-                    // A copy failure is ignored. The picture is still shown from the chosen file,
-                    // but only its name is stored, and on reopening it is read from the Images
-                    // folder.
+                    // A copy failure is ignored. The picture is taken, shown from the chosen file
+                    // and its name stored, only when the Images folder holds it, since on
+                    // reopening it is read from there.
                     File.Copy(OP.FileName, Application.StartupPath + "\\Images\\" + name, true);
 
                 }
@@ -1991,9 +1997,12 @@ namespace NorteNo
 
                 }
 
-                BACK_IMAGE = name;
+                if (File.Exists(Application.StartupPath + "\\Images\\" + name))
+                {
+                    BACK_IMAGE = name;
 
-                I = Image.FromFile(OP.FileName);
+                    I = Image.FromFile(OP.FileName);
+                }
                 Pan.Invalidate();
             }
         }

@@ -99,6 +99,7 @@ namespace NorteNo
             {
                 label1.Text = loginS.GetString(0);
             }
+            loginS.Close();
             Program.ActiveUser = label1.Text;
             string[] portList_mode1 = System.IO.Ports.SerialPort.GetPortNames();
             for (int i = 0; i < portList_mode1.Length; i++)
@@ -126,7 +127,9 @@ namespace NorteNo
                     }
                 }
             }
-            if (first) comboBox1.SelectedIndex = 0;
+            if (first & comboBox1.Items.Count > 0) comboBox1.SelectedIndex = 0;
+            // With no serial ports there is no port to poll or to set up.
+            button1.Enabled = button4.Enabled = comboBox1.Items.Count > 0;
             loginS.Close();
             dcS.Dispose();
             loginS.Dispose();
@@ -460,6 +463,7 @@ namespace NorteNo
                 com[3] = loginS.GetByte(3);
                 com[4] = loginS.GetByte(4);
             }
+            loginS.Close();
             int bNum = 9600;
             if (com[0] == 0) bNum = 1200;
             if (com[0] == 1) bNum = 2400;
@@ -488,7 +492,8 @@ namespace NorteNo
             if (com[3] == 0) sB = StopBits.One;
             if (com[3] == 1) sB = StopBits.OnePointFive;
             if (com[3] == 2) sB = StopBits.Two;
-            if (com[3] == 3) sB = StopBits.None;
+            // Index 3 (no stop bits) is not a setting a serial port takes, so it gives one.
+            if (com[3] == 3) sB = StopBits.One;
 
             // The port name comes from the combo selection rather than from comname, which is also
             // the key used for the query above.
@@ -632,6 +637,7 @@ namespace NorteNo
                 net[3] = loginS.GetByte(3);
                 net[4] = loginS.GetByte(4);
             }
+            loginS.Close();
             op.set(net);
             optF.Size = new Size(op.Width + 10, op.Height + 20);
             optF.StartPosition = FormStartPosition.CenterScreen;
@@ -698,7 +704,22 @@ namespace NorteNo
                 co = 10000;
                 MM.Controls.Clear();
                 listBox1.Items.Clear();
-                PORT.Open();
+                try
+                {
+                    PORT.Open();
+                }
+                catch
+                {
+                    // Open fails when another application holds the port, or it is gone.
+                    Label busy = new Label();
+                    busy.Parent = MM;
+                    busy.Location = new Point(10, 40);
+                    busy.AutoSize = true;
+                    busy.ForeColor = Color.DimGray;
+                    busy.Font = new Font("Calibri", 12);
+                    busy.Text = "Порт занят другим приложением";
+                    return;
+                }
                 reqNET();
             }
         }

@@ -121,7 +121,10 @@ namespace NorteNo.Components.AllComp
                 grap.FillPolygon(Brushes.Black, new[] { new Point(4, 5), new Point(8, 5), new Point(8, 15), new Point(4, 15) });
                 grap.FillPolygon(Brushes.Black, new[] { new Point(15, 5), new Point(11, 5), new Point(11, 15), new Point(15, 15) });
             }
+            grap.Dispose();
+            Image old = panel4.BackgroundImage;
             panel4.BackgroundImage = bmp1;
+            if (old != null) old.Dispose();
         }
 
         private void PicStartME()
@@ -139,7 +142,10 @@ namespace NorteNo.Components.AllComp
                 grap.FillPolygon(Brushes.Black, new[] { new Point(4, 5), new Point(8, 5), new Point(8, 15), new Point(4, 15) });
                 grap.FillPolygon(Brushes.Black, new[] { new Point(15, 5), new Point(11, 5), new Point(11, 15), new Point(15, 15) });
             }
+            grap.Dispose();
+            Image old = panel4.BackgroundImage;
             panel4.BackgroundImage = bmp1;
+            if (old != null) old.Dispose();
         }
 
         private void PicStartClick()
@@ -160,7 +166,10 @@ namespace NorteNo.Components.AllComp
                 grap.FillPolygon(Brushes.Black, new[] { new Point(15, 5), new Point(11, 5), new Point(11, 15), new Point(15, 15) });
             }
             
+            grap.Dispose();
+            Image old = panel4.BackgroundImage;
             panel4.BackgroundImage = bmp1;
+            if (old != null) old.Dispose();
         }
 
 
@@ -205,7 +214,10 @@ namespace NorteNo.Components.AllComp
             // drawn at 2,2 with size 15.
             grap.FillRectangle(Brushes.Black, 3, 8, 13, 3);
             grap.FillRectangle(Brushes.Black, 8, 3, 3, 13);
+            grap.Dispose();
+            Image old = panel5.BackgroundImage;
             panel5.BackgroundImage = bmp1;
+            if (old != null) old.Dispose();
         }
 
         private void PicPlusME()
@@ -217,7 +229,10 @@ namespace NorteNo.Components.AllComp
             grap.FillRectangle(new SolidBrush(Color.FromArgb(0xff, 0xe4, 0xf4, 0xfc)), 2, 2, bmp1.Width - 5, bmp1.Height - 5);
             grap.FillRectangle(Brushes.Black, 3, 8, 13, 3);
             grap.FillRectangle(Brushes.Black, 8, 3, 3, 13);
+            grap.Dispose();
+            Image old = panel5.BackgroundImage;
             panel5.BackgroundImage = bmp1;
+            if (old != null) old.Dispose();
         }
 
         private void PicPlusClick()
@@ -229,7 +244,10 @@ namespace NorteNo.Components.AllComp
             grap.FillRectangle(new SolidBrush(Color.FromArgb(0xff, 0xaf, 0xde, 0xf8)), 1, 1, bmp1.Width - 3, bmp1.Height - 3);
             grap.FillRectangle(Brushes.Black, 3, 8, 13, 3);
             grap.FillRectangle(Brushes.Black, 8, 3, 3, 13);
+            grap.Dispose();
+            Image old = panel5.BackgroundImage;
             panel5.BackgroundImage = bmp1;
+            if (old != null) old.Dispose();
         }
 
 
@@ -326,10 +344,10 @@ namespace NorteNo.Components.AllComp
             e.Graphics.DrawArc(blackPen, rect1, -90, state * 360 / 254);
             Pen blackPen2 = new Pen(Color.FromArgb(255,21,41,111), 4);
             Rectangle rect2 = new Rectangle(10, 10, pictureBox1.Width - 20, pictureBox1.Height - 20);
-            // state1 is a float, so this sweep is not truncated. The inner ring (inset 10, 23 px
-            // in a 43 px box) sits inside the outer ring (inset 7, 29 px), so the two arcs never
-            // overlap.
-            e.Graphics.DrawArc(blackPen2, rect2, -90, state1*360 / 254);
+            // state1 is in degrees, as the host sets it, and a float, so this sweep is not
+            // truncated. The inner ring (inset 10, 23 px in a 43 px box) sits inside the outer
+            // ring (inset 7, 29 px), so the two arcs never overlap.
+            e.Graphics.DrawArc(blackPen2, rect2, -90, state1);
             var pen1 = new Pen(Color.DimGray, 3);
             // Integer halves of the box give the centre of the glyph, 21,21 for the 43x43 picture
             // box. The offsets below are fixed pixels, so the glyph does not scale with the box.
@@ -343,11 +361,16 @@ namespace NorteNo.Components.AllComp
             e.Graphics.DrawLine(pen1, Gwidth + 4, Gheight - 3, Gwidth + 4, Gheight - 5);
             e.Graphics.DrawLine(pen1, Gwidth - 5, Gheight - 5, Gwidth + 6, Gheight - 5);
             e.Graphics.DrawLine(pen1, Gwidth - 5, Gheight + 6, Gwidth + 6, Gheight + 6);
+            blackPen.Dispose();
+            blackPen2.Dispose();
+            pen1.Dispose();
         }
 
         private void button1_Click(object sender, EventArgs e)
         {
-            // Cancel closes the parent container and everything in it, not just this control.
+            // Cancel closes the parent container and everything in it, not just this control, and
+            // stops the timer, which would otherwise tick on without a parent.
+            T.Dispose();
             this.Parent.Dispose();
         }
     }

@@ -24,7 +24,7 @@ namespace NorteNo.Components.init_comp
             Row("Скорость", V, 40, "1200", "2400", "4800", "9600", "19200", "38400", "57600", "115200", "230400");
             Row("Чётность", parity, 70, "None", "Space", "Mark", "Even", "Odd");
             Row("Биты данных", bit_, 100, "5", "6", "7", "8");
-            Row("Стоп-биты", stopbit, 130, "One", "OnePointFive", "Two", "None");
+            Row("Стоп-биты", stopbit, 130, "One", "OnePointFive", "Two");
             Row("Протокол", protocol, 160, "Modbus ASCII");
             Row("Пауза опроса, мс", speed, 190);
             speed.Minimum = 1;
