@@ -116,7 +116,7 @@ public class MonitorTests
         Program.Dev.Add(new[] { "ТРИД", "5" });
         using (Global_Monitor g = Open(false))
         {
-            DeviceSTR a = Add(g, "1", "4"), b = Add(g, "5", "2"), c = Add(g, "12", "1");
+            DeviceSTR a = Add(g, "1", "4"), b = Add(g, "5", "2"), c = Add(g, "12", "0");
             Assert.Equal(new[] { 4, 2, 1 }, Devices(g).Select(d => ((Control)Ui.Find(d.plugin, "panel1")).Controls.OfType<ind>().Count(i => i.Visible)));
             Assert.Same(Plan(g), a.plugin.Parent);
             Assert.Equal(a.plugin.Right + 10, b.plugin.Left);

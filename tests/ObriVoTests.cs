@@ -60,6 +60,10 @@ public class ObriVoTests
             // After the info block the four channel reads are asked again.
             Assert.Equal(new[] { "0000", "0010", "0040", "0140" }, d.REQ.Select(r => r.reqreg));
             Assert.All(d.REQ, r => Assert.Equal("0004", r.paramtr));
+            // Values of five characters keep all their digits.
+            Reply(d, ":0503083039D8F000FA00FA");
+            Assert.Equal("1234.5", d.outdata_[0].data[0]);
+            Assert.Equal("-1000.0", d.outdata_[1].data[0]);
         }
     }
 
@@ -78,6 +82,14 @@ public class ObriVoTests
             Reply(d, "nodata", "nodata", "nodata", "nodata", ":05030800AB00030002012345");
             Assert.Single(d.REQ);
             Assert.Equal("0000", d.REQ[0].reqreg);
+
+            // A device that reports four channels is read for the two the tile has, and the
+            // reads still unanswered are asked again.
+            d = Device(plan, "2 ТРИД");
+            Reply(d, "nodata", "nodata", "nodata", "nodata", ":050308012000030004012345");
+            Reply(d, ":05030800FA00FB00FC00FD");
+            Assert.Equal("25.1", d.outdata_[1].data[0]);
+            Assert.Equal(4, d.REQ.Length);
         }
     }
 
@@ -95,6 +107,11 @@ public class ObriVoTests
             Assert.Equal("0011", d.REQ[0].reqreg);
             Assert.Equal("06", d.REQ[0].comand);
             Assert.Equal("00fa", d.REQ[0].paramtr);
+
+            t = Entry(d, 2, 0);
+            t.Text = "25.5";
+            Ui.Key(t, Keys.Enter);
+            Assert.Equal("00ff", d.REQ[0].paramtr);
 
             t = Entry(d, 4, 2);
             t.Text = "-5";
@@ -114,7 +131,7 @@ public class ObriVoTests
         using (Plan plan = new Plan())
         {
             DeviceSTR d = Device(plan);
-            foreach (string bad in new[] { "2a", "5-", "99999", "." })
+            foreach (string bad in new[] { "2a", "5-", "99999", ".", "3277" })
             {
                 TextBox t = Entry(d, 1, 1);
                 t.Text = bad;
@@ -129,7 +146,7 @@ public class ObriVoTests
             ok.Text = "2,5";
             Ui.Key(ok, Keys.Enter);
             Assert.Equal("0040", d.REQ[0].reqreg);
-            Assert.Equal("00fa", d.REQ[0].paramtr);
+            Assert.Equal("0019", d.REQ[0].paramtr);
         }
     }
 

@@ -98,6 +98,7 @@ namespace ObriVo
                    F1ch.FormClosing += new FormClosingEventHandler(F1ch_FormClosing);
 
                    F1ch.ShowDialog();
+                   F1ch.Dispose();
 
                }
                else
@@ -557,7 +558,8 @@ namespace ObriVo
 
                            for (int k = 0; k < plugin.Controls[i].Controls[j].Controls.Count; k++)
                            {
-                               optA[0] = !optA[0];
+                               if (plugin.Controls[i].Controls[j].Controls[k].Name == "opt1")
+                                   optA[0] = !optA[0];
                            }
                        }//panel2
 
@@ -675,7 +677,8 @@ namespace ObriVo
                                {
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
-                                       optA[1] = !optA[1];
+                                       if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
+                                           optA[1] = !optA[1];
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I2")
@@ -767,7 +770,8 @@ namespace ObriVo
                                {
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
-                                       optA[2] = !optA[2];
+                                       if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
+                                           optA[2] = !optA[2];
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I3")
@@ -858,7 +862,8 @@ namespace ObriVo
                                {
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
-                                       optA[3] = !optA[3];
+                                       if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
+                                           optA[3] = !optA[3];
                                    }
                                }
                                if (plugin.Controls[i].Controls[j].Controls[k].Name == "I4")
@@ -948,7 +953,8 @@ namespace ObriVo
                                {
                                    for (int h = 0; h < plugin.Controls[i].Controls[j].Controls[k].Controls.Count; h++)
                                    {
-                                       optA[4] = !optA[4];
+                                       if (plugin.Controls[i].Controls[j].Controls[k].Controls[h].Name == "opt1")
+                                           optA[4] = !optA[4];
                                    }
                                }
                            }
@@ -1052,9 +1058,9 @@ namespace ObriVo
            string bufOld ="";
            try
            {
-               // Loop count comes from inREQ[0].paramtr, such as "0004". outdata_ must have at
-               // least that many entries, and info_opt at least one more.
-               for (int u = 0; u < int.Parse(inREQ[0].paramtr); u++)
+               // Loop count comes from inREQ[0].paramtr, such as "0004", up to the channels
+               // outdata_ holds; info_opt has one entry more.
+               for (int u = 0; u < int.Parse(inREQ[0].paramtr) & u < outdata_.Length; u++)
                {
 
 
@@ -1075,9 +1081,9 @@ namespace ObriVo
                                check = REQ[k].indata[3].ToString() + REQ[k].indata[4].ToString() + REQ[k].indata[5].ToString() + REQ[k].indata[6].ToString();
 
                            // The length test makes sure the four characters for channel u exist.
-                           // For u = 1 the value sits at 11..14, so indata must be at least 14
+                           // For u = 1 the value sits at 11..14, so indata must be at least 15
                            // characters long.
-                           if ((REQ[k].indata != "none") & (REQ[k].indata != "nodata") & (REQ[k].indata != "errorCRC") & (REQ[k].comand != "06") & (REQ[k].indata.Length >= (10 + u * 4)) & (check != "8301"))
+                           if ((REQ[k].indata != "none") & (REQ[k].indata != "nodata") & (REQ[k].indata != "errorCRC") & (REQ[k].comand != "06") & (REQ[k].indata.Length > (10 + u * 4)) & (check != "8301"))
                             {
                                string str = REQ[k].indata[7 + u * 4].ToString() + REQ[k].indata[8 + u * 4].ToString() + REQ[k].indata[9 + u * 4].ToString() + REQ[k].indata[10 + u * 4].ToString();
 
@@ -1086,10 +1092,10 @@ namespace ObriVo
                                str = Convert.ToInt16(str, 16).ToString();
                                string bufD = "";
                                // The last digit becomes one decimal place: 250 shows as "25.0", 25
-                               // as "2.5", 5 as "0.5", and 4660 as "466.0". A minus sign counts as
-                               // a digit here, so -10 shows as "-1.0".
+                               // as "2.5", 5 as "0.5", 4660 as "466.0" and 12345 as "1234.5". A
+                               // minus sign counts as a digit here, so -10 shows as "-1.0".
                                if (str.Length > 3)
-                                   bufD = str[0].ToString() + str[1].ToString() + str[2].ToString() + "." + str[3];
+                                   bufD = str.Substring(0, str.Length - 1) + "." + str[str.Length - 1];
                                if (str.Length == 1)
                                {
                                    bufD = "0." + str;
@@ -1113,10 +1119,10 @@ namespace ObriVo
 
                       // The FF00 reply carries device info: a model number at 7..10, a type code
                       // at 11..14, the channel count digit at 18 and a four-character field at
-                      // 19..22. It needs more than 15 characters, but the reads reach index 22.
+                      // 19..22. It needs more than 22 characters, as the reads reach index 22.
                       if (REQ[k].reqreg == "FF00")
                        {
-                           if ((REQ[k].indata != "none") & (REQ[k].indata != "nodata") & (REQ[k].indata != "errorCRC") & (REQ[k].indata.Length > 15))
+                           if ((REQ[k].indata != "none") & (REQ[k].indata != "nodata") & (REQ[k].indata != "errorCRC") & (REQ[k].indata.Length > 22))
                            {
                                string str = "";
                                str = REQ[k].indata[7].ToString() + REQ[k].indata[8].ToString() + REQ[k].indata[9].ToString() + REQ[k].indata[10].ToString();
@@ -1934,8 +1940,8 @@ namespace ObriVo
                options = "1 " + Title;
            }
 
-           // Closing fires F1ch_FormClosing, which sets options again. Its result, only "1", "2"
-           // or "4" plus the title, is what the constructor uses.
+           // Closing fires F1ch_FormClosing, which sets options and outdata_ again. Its result,
+           // only "1", "2" or "4" plus the title, is what the constructor uses.
            F1ch.Close();
        }
 
@@ -1948,6 +1954,8 @@ namespace ObriVo
            {
                options = "1";
            }
+           // The channels follow the count kept here.
+           outdata_ = new outdata[int.Parse(options)];
 
            options = options + " " + Title;
        }
@@ -1983,12 +1991,13 @@ namespace ObriVo
            string s = TTbuffer.Text; s1 = ""; b = true;
 
            bool ot = false;
+           int dec = -1; // characters of s1 before the separator, -1 without one
 
            for (int i = 0; i < s.Length; i++)
            {
                // Keeps digits, plus a minus only as the first character. Dots and commas are
-               // dropped without setting the flag, and any other character makes the input
-               // invalid.
+               // dropped without setting the flag, the first one marking where the decimals
+               // begin, and any other character makes the input invalid.
                if (s[i].ToString() == "-" & i == 0 || s[i].ToString() == "0" || s[i].ToString() == "1" || s[i].ToString() == "2" || s[i].ToString() == "3" || s[i].ToString() == "4" || s[i].ToString() == "5" || s[i].ToString() == "6" || s[i].ToString() == "7" || s[i].ToString() == "8" || s[i].ToString() == "9")
                {
                    s1 = s1 + s[i].ToString();
@@ -1999,6 +2008,7 @@ namespace ObriVo
                    {
                        b = false; ot = true;
                    }
+                   else if (dec == -1) dec = s1.Length;
                }
            }
 
@@ -2008,8 +2018,8 @@ namespace ObriVo
            if (b)
            {
                int v;
-               // The limit applies to the digits before the trailing zero is added, so up to ±9999
-               // is accepted here.
+               // The limit applies to the digits before the tenths are taken, so up to ±9999 is
+               // accepted here; the register's range is checked below.
                if (!int.TryParse(s1, out v) || v > 9999 || v < -9999)
                    b = false;
            }
@@ -2022,9 +2032,13 @@ namespace ObriVo
 
            if (b && s1 != "")
            {
-               // Appends a zero, so the device gets ten times the typed digits with the separator
-               // removed. "25" becomes 250 and "00fa", and "25.5" becomes 2550 and "09f6".
-               s1 = s1 + "0";
+               // The device takes tenths: one digit after the separator is kept, and a zero is
+               // appended when none was typed. "25" becomes 250 and "00fa", and "25.5" becomes
+               // 255 and "00ff".
+               s1 = dec == -1 || dec == s1.Length ? s1 + "0" : s1.Substring(0, dec + 1);
+               // A value that does not fit the signed 16-bit register is not sent.
+               if (int.Parse(s1) > short.MaxValue || int.Parse(s1) < short.MinValue)
+                   b = false;
                // A negative int comes out as eight hex digits in two's complement. "-5" gives -50,
                // which becomes "ffffffce".
                s1 = Convert.ToString(int.Parse(s1), 16);

@@ -39,6 +39,10 @@ namespace ObriVo
             Font font = new Font("Microsoft Sans Serif", 8f);
             Brush bb = new SolidBrush(Color.Black);
             g.DrawString(name, font, bb, new PointF(5, 5));
+            bb.Dispose();
+            font.Dispose();
+            b1.Dispose();
+            g.Dispose();
            
 
             //--------------

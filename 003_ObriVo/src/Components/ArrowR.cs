@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace ObriVo.Components {
     /// <summary>
     /// Draws the arrow into a BackgroundImage bitmap; each mouse event replaces it with a freshly
-    /// drawn one.
+    /// drawn one and disposes the one it replaces.
     /// </summary>
     public class ArrowR : UserControl {
         private IContainer components = null;
@@ -31,9 +31,12 @@ namespace ObriVo.Components {
             // Vertices are fixed pixels within 0..16, so a control under 17 pixels clips the
             // arrow.
             vertices = new Point[] { new Point(0, 2), new Point(16, 9), new Point(0, 16), new Point(4, 9) };
-            g.FillPolygon(new SolidBrush(Color.FromArgb(255, 191, 227, 249)), vertices);
+            using (Brush br = new SolidBrush(Color.FromArgb(255, 191, 227, 249))) g.FillPolygon(br, vertices);
 
+            g.Dispose();
+            Image old = this.BackgroundImage;
             this.BackgroundImage = bit;
+            if (old != null) old.Dispose();
         }
 
         private void state2() {
@@ -42,13 +45,16 @@ namespace ObriVo.Components {
             g.SmoothingMode = SmoothingMode.AntiAlias;
             Point[] vertices;
             vertices = new Point[] { new Point(0, 2), new Point(14, 9), new Point(0, 16), new Point(4, 9) };
-            g.FillPolygon(new SolidBrush(Color.Yellow), vertices);
+            using (Brush br = new SolidBrush(Color.Yellow)) g.FillPolygon(br, vertices);
             // Painted after the yellow shape so yellow shows only as a rim, two pixels wide at the
             // left.
             vertices = new Point[] { new Point(2, 4), new Point(12, 9), new Point(2, 14), new Point(5, 9) };
-            g.FillPolygon(new SolidBrush(Color.FromArgb(255, 191, 227, 249)), vertices);
+            using (Brush br = new SolidBrush(Color.FromArgb(255, 191, 227, 249))) g.FillPolygon(br, vertices);
 
+            g.Dispose();
+            Image old = this.BackgroundImage;
             this.BackgroundImage = bit;
+            if (old != null) old.Dispose();
         }
 
         private void state3() {
@@ -58,11 +64,14 @@ namespace ObriVo.Components {
             Point[] vertices;
             // Pressed look: the arrow shrinks to state2's inner outline.
             vertices = new Point[] { new Point(2, 4), new Point(12, 9), new Point(2, 14), new Point(5, 9) };
-            g.FillPolygon(new SolidBrush(Color.Yellow), vertices);
+            using (Brush br = new SolidBrush(Color.Yellow)) g.FillPolygon(br, vertices);
             vertices = new Point[] { new Point(3, 5), new Point(11, 9), new Point(3, 13), new Point(6, 9) };
-            g.FillPolygon(new SolidBrush(Color.FromArgb(255, 191, 227, 249)), vertices);
+            using (Brush br = new SolidBrush(Color.FromArgb(255, 191, 227, 249))) g.FillPolygon(br, vertices);
 
+            g.Dispose();
+            Image old = this.BackgroundImage;
             this.BackgroundImage = bit;
+            if (old != null) old.Dispose();
         }
 
         void ArrowR_MouseEnter(object sender, EventArgs e) {

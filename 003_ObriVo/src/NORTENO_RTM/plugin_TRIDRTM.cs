@@ -43,6 +43,12 @@ namespace ObriVo.NORTENO_RTM
             P1.MouseUp += new MouseEventHandler(P1_MouseUp);
             // The first image is drawn here so the box is not blank before any mouse event.
             P1_redraw();
+            P2.Location = new Point(40, 25); P2.Size = new Size(30, 30); P2.BackColor = Color.DimGray; P2.BorderStyle = BorderStyle.None; P2.Parent = this;
+            P2.MouseEnter += new EventHandler(P2_MouseEnter);
+            P2.MouseLeave += new EventHandler(P2_MouseLeave);
+            P2.MouseDown += new MouseEventHandler(P2_MouseDown);
+            P2.MouseUp += new MouseEventHandler(P2_MouseUp);
+            P2_redraw();
             P3.Location = new Point(75, 25); P3.Size = new Size(30, 30); P3.BackColor = Color.DimGray; P3.BorderStyle = BorderStyle.None; P3.Parent = this;
             P3.MouseEnter += new EventHandler(P3_MouseEnter);
             P3.MouseLeave += new EventHandler(P3_MouseLeave);
@@ -89,6 +95,7 @@ namespace ObriVo.NORTENO_RTM
              Color.FromArgb(255,191,227,249), Color.DimGray);
 
             e.Graphics.FillRectangle(brush, 0, 0, this.Width - 1, this.Height - 1);
+            brush.Dispose();
 
             e.Graphics.FillRectangle(Brushes.DimGray, 4, 20, this.Width-9, this.Height-25);
         }
@@ -101,7 +108,7 @@ namespace ObriVo.NORTENO_RTM
             Bitmap b = new Bitmap(30, 30);
             Graphics g = Graphics.FromImage(b);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            System.Drawing.Brush b1 = new System.Drawing.SolidBrush(Color.White);
+            System.Drawing.Brush b1;
             //---------------------------------------------------------
             if (!P1_s1) { b1 = new System.Drawing.SolidBrush(Color.White); }
             else
@@ -121,7 +128,11 @@ namespace ObriVo.NORTENO_RTM
             g.FillPolygon(b1, p1);
             if (P1_s2) g.DrawPolygon(Pens.DimGray, p1);
             //---------------------------------------------------------
-            P1.BackgroundImage = b; 
+            b1.Dispose();
+            g.Dispose();
+            Image old = P1.BackgroundImage;
+            P1.BackgroundImage = b;
+            if (old != null) old.Dispose(); 
         }
         //-------------------------------------------------------------------------------
         private void P1_MouseEnter(object sender, EventArgs e)
@@ -151,7 +162,7 @@ namespace ObriVo.NORTENO_RTM
             Bitmap b = new Bitmap(30, 30);
             Graphics g = Graphics.FromImage(b);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            System.Drawing.Brush b1 = new System.Drawing.SolidBrush(Color.White);
+            System.Drawing.Brush b1;
             //---------------------------------------------------------
             if (!P2_s1) { b1 = new System.Drawing.SolidBrush(Color.White); }
             else
@@ -168,7 +179,11 @@ namespace ObriVo.NORTENO_RTM
             g.FillPolygon(b1, p1);
             if (P2_s2) g.DrawPolygon(Pens.DimGray, p1);
             //---------------------------------------------------------
+            b1.Dispose();
+            g.Dispose();
+            Image old = P2.BackgroundImage;
             P2.BackgroundImage = b;
+            if (old != null) old.Dispose();
         }
         //-------------------------------------------------------------------------------
         private void P2_MouseEnter(object sender, EventArgs e)
@@ -196,7 +211,7 @@ namespace ObriVo.NORTENO_RTM
             Bitmap b = new Bitmap(30, 30);
             Graphics g = Graphics.FromImage(b);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            System.Drawing.Brush b1 = new System.Drawing.SolidBrush(Color.White);
+            System.Drawing.Brush b1;
             //---------------------------------------------------------
             if (!P3_s1) { b1 = new System.Drawing.SolidBrush(Color.White); }
             else
@@ -216,7 +231,11 @@ namespace ObriVo.NORTENO_RTM
             g.FillPolygon(b1, p1);
             if (P3_s2) g.DrawPolygon(Pens.DimGray, p1);
             //---------------------------------------------------------
+            b1.Dispose();
+            g.Dispose();
+            Image old = P3.BackgroundImage;
             P3.BackgroundImage = b;
+            if (old != null) old.Dispose();
         }
         //-------------------------------------------------------------------------------
         private void P3_MouseEnter(object sender, EventArgs e)
@@ -347,7 +366,7 @@ namespace ObriVo.NORTENO_RTM
                 Bitmap b = new Bitmap(St_knob.Width, St_knob.Height);
                 Graphics g = Graphics.FromImage(b);
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-                Brush b1 = new System.Drawing.SolidBrush(Color.White);
+                Brush b1;
                 Pen p = new Pen(Color.DimGray, 5);
                 //...................................................
                 if (!St_knob_s1) { b1 = new System.Drawing.SolidBrush(Color.White); }
@@ -365,7 +384,12 @@ namespace ObriVo.NORTENO_RTM
                 g.DrawLine(p, 27, 16, 37, 4);
                 g.DrawLine(p, 27, 8, 37, 20);
                 //...................................................
+                p.Dispose();
+                b1.Dispose();
+                g.Dispose();
+                Image old = St_knob.BackgroundImage;
                 St_knob.BackgroundImage = b;
+                if (old != null) old.Dispose();
             }
             //--------------------------------------------------------------
             private void St_knob_MouseEnter(object sender, EventArgs e)
@@ -423,12 +447,17 @@ namespace ObriVo.NORTENO_RTM
                     }
                     else
                     {
-                        g.DrawLine(new Pen(Color.DimGray, 3), 2, 2, 12, 12);
-                        g.DrawLine(new Pen(Color.DimGray, 3), 12, 2, 2, 12);
+                        Pen p3 = new Pen(Color.DimGray, 3);
+                        g.DrawLine(p3, 2, 2, 12, 12);
+                        g.DrawLine(p3, 12, 2, 2, 12);
+                        p3.Dispose();
                     }
                 }
                 //...................................................
+                g.Dispose();
+                Image old = Del_knob.BackgroundImage;
                 Del_knob.BackgroundImage = b;
+                if (old != null) old.Dispose();
             }
             //...............................................................
             private void Del_knob_MouseEnter(object sender, EventArgs e)
@@ -457,11 +486,15 @@ namespace ObriVo.NORTENO_RTM
                 Graphics g = Graphics.FromImage(b);
                 Brush b1 = new System.Drawing.SolidBrush(Color.White);
                 // The background is white by default; only "СТОП" gets a white-to-red gradient.
-                if (ST_type_s == "СТОП") b1 = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(0, ST_type.Height), Color.White, Color.Red);
+                if (ST_type_s == "СТОП") { b1.Dispose(); b1 = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(0, ST_type.Height), Color.White, Color.Red); }
                 g.FillRectangle(b1, 0, 0, ST_type.Width, ST_type.Height);
                 // The Label draws this text on top of the gradient image.
                 ST_type.Text = ST_type_s;
+                b1.Dispose();
+                g.Dispose();
+                Image old = ST_type.Image;
                 ST_type.Image = b;
+                if (old != null) old.Dispose();
             }
 
         }//***********************************************************************
