@@ -84,7 +84,7 @@ namespace Tools.Archive
                     if (s != "BEGIN")
                     {
                         s = s.Replace(".", ",");
-                        FT[i] = Convert.ToDouble(s, new System.Globalization.CultureInfo("ru-RU"));
+                        FT[i] = Convert.ToDouble(s, System.Globalization.CultureInfo.GetCultureInfo("ru-RU"));
                     }
                     s = "";
                 }
