@@ -1,4 +1,4 @@
-// Example: a window showing the step editor of 003_ObriVo (ObriVo.Test).
+// Example: a window showing the step editor of ObriVo (ObriVo.Test).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
