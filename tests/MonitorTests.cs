@@ -258,12 +258,12 @@ public class MonitorTests
             // A picture that could not be copied into Images is not kept.
             Directory.Delete(Home.Dir + "/Images", true);
             Ui.FileDialog(pic, "Open");
-            Menu(g, "ыToolStripMenuItem");
+            Menu(g, "загрузитьToolStripMenuItem");
             Assert.Equal("null", Ui.Get<string>(g, "BACK_IMAGE"));
             Directory.CreateDirectory(Home.Dir + "/Images");
 
             Ui.FileDialog(pic, "Open");
-            Menu(g, "ыToolStripMenuItem");
+            Menu(g, "загрузитьToolStripMenuItem");
             Assert.True(File.Exists(Home.Dir + "/Images/back.jpg"));
 
             Menu(g, "сохранитьПроектToolStripMenuItem");

@@ -51,7 +51,7 @@ namespace NorteNo
             this.plate2 = new NorteNo.Components.AllComp.Plate();
             this.plate1 = new NorteNo.Components.AllComp.Plate();
             this.фоновыйРисунокToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.ыToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.загрузитьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.удалитьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
@@ -255,18 +255,18 @@ namespace NorteNo
             // фоновыйРисунокToolStripMenuItem
             // 
             this.фоновыйРисунокToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.ыToolStripMenuItem,
+            this.загрузитьToolStripMenuItem,
             this.удалитьToolStripMenuItem});
             this.фоновыйРисунокToolStripMenuItem.Name = "фоновыйРисунокToolStripMenuItem";
             this.фоновыйРисунокToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.фоновыйРисунокToolStripMenuItem.Text = "Фоновый рисунок";
             // 
-            // ыToolStripMenuItem
+            // загрузитьToolStripMenuItem
             // 
-            this.ыToolStripMenuItem.Name = "ыToolStripMenuItem";
-            this.ыToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.ыToolStripMenuItem.Text = "Загрузить";
-            this.ыToolStripMenuItem.Click += new System.EventHandler(this.ыToolStripMenuItem_Click);
+            this.загрузитьToolStripMenuItem.Name = "загрузитьToolStripMenuItem";
+            this.загрузитьToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
+            this.загрузитьToolStripMenuItem.Text = "Загрузить";
+            this.загрузитьToolStripMenuItem.Click += new System.EventHandler(this.загрузитьToolStripMenuItem_Click);
             // 
             // удалитьToolStripMenuItem
             // 
@@ -320,7 +320,7 @@ namespace NorteNo
         private System.Windows.Forms.ToolStripMenuItem справкаToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem оПрограммаToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem фоновыйРисунокToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem ыToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem загрузитьToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem удалитьToolStripMenuItem;
     }
 }

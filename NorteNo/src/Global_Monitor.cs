@@ -1074,7 +1074,7 @@ namespace NorteNo
         private void SET_PORT_OPTIONS()
         {
 
-            Form Fontion = new Form();
+            Form optF = new Form();
             NorteNo.Components.init_comp.PortOpt portOP = new NorteNo.Components.init_comp.PortOpt();
             Program.Dev.Clear();
 
@@ -1105,11 +1105,11 @@ namespace NorteNo
 
             portOP.set(bytes);
 
-            Fontion.Size = new System.Drawing.Size(portOP.Width + 20, portOP.Height + 30);
-            Fontion.StartPosition = FormStartPosition.CenterScreen;
-            Fontion.Location = new Point(SystemInformation.PrimaryMonitorSize.Width / 2 - Fontion.Size.Width / 2, SystemInformation.PrimaryMonitorSize.Height / 2 - Fontion.Size.Height / 2);
-            portOP.Parent = Fontion;
-            Fontion.ShowDialog();
+            optF.Size = new System.Drawing.Size(portOP.Width + 20, portOP.Height + 30);
+            optF.StartPosition = FormStartPosition.CenterScreen;
+            optF.Location = new Point(SystemInformation.PrimaryMonitorSize.Width / 2 - optF.Size.Width / 2, SystemInformation.PrimaryMonitorSize.Height / 2 - optF.Size.Height / 2);
+            portOP.Parent = optF;
+            optF.ShowDialog();
 
 
         }
@@ -1971,7 +1971,7 @@ namespace NorteNo
 
         }
 
-        private void ыToolStripMenuItem_Click(object sender, EventArgs e)
+        private void загрузитьToolStripMenuItem_Click(object sender, EventArgs e)
         {
             saved = false;
             OpenFileDialog OP = new OpenFileDialog();

@@ -285,7 +285,7 @@ namespace ObriVo
                // state1 is called twice here; the other indicators call it once.
                NORTENO_I1.opt1.state1();
                info_opt[1].C.Parent = IOParent;
-               NORTENO_I1.opt1.MouseClick += new MouseEventHandler(NORTENO_сh1_MouseClick);
+               NORTENO_I1.opt1.MouseClick += new MouseEventHandler(NORTENO_ch1_MouseClick);
 
                // Each panel has its own 300 ms timer that copies its data strings into labels with
                // matching names.
@@ -316,7 +316,7 @@ namespace ObriVo
                NORTENO_I2.opt1.on = io[2];
                NORTENO_I2.opt1.state1();
                info_opt[2].C.Parent = IOParent;
-               NORTENO_I2.opt1.MouseClick += new MouseEventHandler(NORTENO_сh2_MouseClick);
+               NORTENO_I2.opt1.MouseClick += new MouseEventHandler(NORTENO_ch2_MouseClick);
 
                info_opt[2].T = new Timer();
                info_opt[2].T.Tick += new EventHandler(NORTENO_info_ch2_T_Tick);
@@ -343,7 +343,7 @@ namespace ObriVo
                NORTENO_I3.opt1.on = io[3];
                NORTENO_I3.opt1.state1();
                info_opt[3].C.Parent = IOParent;
-               NORTENO_I3.opt1.MouseClick += new MouseEventHandler(NORTENO_сh3_MouseClick);
+               NORTENO_I3.opt1.MouseClick += new MouseEventHandler(NORTENO_ch3_MouseClick);
 
                info_opt[3].T = new Timer();
                info_opt[3].T.Tick += new EventHandler(NORTENO_info_ch3_T_Tick);
@@ -370,7 +370,7 @@ namespace ObriVo
                NORTENO_I4.opt1.on = io[4];
                NORTENO_I4.opt1.state1();
                info_opt[4].C.Parent = IOParent;
-               NORTENO_I4.opt1.MouseClick += new MouseEventHandler(NORTENO_сh4_MouseClick);
+               NORTENO_I4.opt1.MouseClick += new MouseEventHandler(NORTENO_ch4_MouseClick);
 
                info_opt[4].T = new Timer();
                info_opt[4].T.Tick += new EventHandler(NORTENO_info_ch4_T_Tick);
@@ -626,7 +626,7 @@ namespace ObriVo
 
 
        //--------------------------------------------------------------------
-       private void NORTENO_сh1_MouseClick(object sender, MouseEventArgs e)
+       private void NORTENO_ch1_MouseClick(object sender, MouseEventArgs e)
        {
            Info_enter_clear();
 
@@ -712,7 +712,7 @@ namespace ObriVo
            }
        }
        //----------------------------------------------------------------
-       private void NORTENO_сh2_MouseClick(object sender, MouseEventArgs e)
+       private void NORTENO_ch2_MouseClick(object sender, MouseEventArgs e)
        {
            Info_enter_clear();
 
@@ -797,7 +797,7 @@ namespace ObriVo
            }
        }
        //------------------------------------------------------------------
-       private void NORTENO_сh3_MouseClick(object sender, MouseEventArgs e)
+       private void NORTENO_ch3_MouseClick(object sender, MouseEventArgs e)
        {
            Info_enter_clear();
 
@@ -881,7 +881,7 @@ namespace ObriVo
            }
        }
        //----------------------------------------------------------------
-       private void NORTENO_сh4_MouseClick(object sender, MouseEventArgs e)
+       private void NORTENO_ch4_MouseClick(object sender, MouseEventArgs e)
        {
            Info_enter_clear();
 
