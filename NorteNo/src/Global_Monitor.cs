@@ -137,7 +137,7 @@ namespace NorteNo
             {
                 for (int k = 0; k < com.Length; k++)
                 {
-                    if (dataReader.GetString(0) == com[k].ToString()) { H = k; status = false; }
+                    if (dataReader.GetString(0) == com[k]) { H = k; status = false; }
 
                 }
             }
@@ -209,9 +209,8 @@ namespace NorteNo
 
             //Чистим ведение лога
             //-------------------//
-            string error = (Application.StartupPath + "\\Archive\\" + ("log.txt"));
             // The log file is cleared at every start.
-            File.Delete(error);
+            File.Delete(Application.StartupPath + "\\Archive\\log.txt");
             //-------------------//
 
             look.Dock = DockStyle.Fill;
@@ -972,7 +971,7 @@ namespace NorteNo
                 if (AD.adr.Length == 3) a.label1.Text = AD.adr + ":";
 
                 a.label2.Text = AD.TYPE;
-                a.Parent = (Control)panel2;
+                a.Parent = panel2;
                 int max = 0;
                 if (DevPanLIST.Count != 0)
                 {

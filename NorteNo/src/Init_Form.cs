@@ -352,7 +352,7 @@ namespace NorteNo
                         {
                             // Progress is shown in degrees. For example, device 2 of 8 gives
                             // 2/8*360 = 90.
-                            wait.state1 = ((float)cou / (float)DeviceSource.Count) * 360;
+                            wait.state1 = ((float)cou / DeviceSource.Count) * 360;
                         }
                         else
                         {

@@ -1109,7 +1109,7 @@ namespace ObriVo
                                    bufD = (str[0].ToString()) + str[1].ToString() + "." + str[2].ToString();
                                }
                                str = bufD;
-                               outdata_[u].data[k] = (str);
+                               outdata_[u].data[k] = str;
                                // info_opt is shifted by one against outdata_ because slot 0 holds
                                // the device info panel.
                                info_opt[u + 1].data[k] = str;

@@ -49,7 +49,7 @@ namespace ObriVo
              panel1.BackColor = Color.DimGray;
             //---------------------
             T_M.Enabled = false;
-            T_M.Interval = (20);
+            T_M.Interval = 20;
             T_M.Tick += new EventHandler(T_M_Tick);
             //--------------------------            
             panel2.MouseMove += new MouseEventHandler(panel2_MouseMove);

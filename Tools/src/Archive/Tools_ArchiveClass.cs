@@ -298,8 +298,7 @@ namespace Tools.Archive
         {
             if(archL)
             {
-                var d = MessageBoxButtons.YesNoCancel;
-                var r = MessageBox.Show("Удалить файл архива?", "Сообщение", d);
+                var r = MessageBox.Show("Удалить файл архива?", "Сообщение", MessageBoxButtons.YesNoCancel);
                 if(r != DialogResult.Cancel)
                 {
                     if(r == DialogResult.Yes & File_ != "")
@@ -468,7 +467,7 @@ namespace Tools.Archive
         {
             string[] mas_str = File_ == "" ? new string[0] :
                 System.IO.File.ReadAllLines(Application.StartupPath + "\\Archive\\" + File_);                            
-	        Form Form1 = new WorkArchive(mas_str, File_);
+	        new WorkArchive(mas_str, File_);
         }
         #endregion
         /// <summary>
