@@ -339,6 +339,10 @@ public class ProjectMenuTests
             Menu(g, "создатьПроектToolStripMenuItem");
             Assert.Empty(Devices(g));
 
+            // A picture of the project left behind does not stay with plant.cnd, saved without one.
+            new Bitmap(40, 30).Save(Home.Dir + "/back.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+            Ui.FileDialog(Home.Dir + "/back.jpg", "Open");
+            Menu(g, "загрузитьToolStripMenuItem");
             Ui.Answer(DialogResult.No);
             Ui.FileDialog(projects + "plant.cnd", "Open");
             Menu(g, "открытьПроектToolStripMenuItem");
@@ -355,6 +359,7 @@ public class ProjectMenuTests
             Ui.FileDialog(projects + "plant2.cnd", "Save");
             Menu(g, "сохранитьПроектToolStripMenuItem");
             Assert.Contains("adress=5", File.ReadAllText(projects + "plant2.cnd"));
+            Assert.Contains("[BackImage]\nnull", File.ReadAllText(projects + "plant2.cnd"));
             Assert.Equal("NORTENO-Monitor - plant2.cnd", g.Text);
             Assert.Equal("plant2.cnd", File.ReadAllLines(Home.Dir + "/FileInf.log")[0]);
 

@@ -1580,6 +1580,7 @@ namespace NorteNo
                 BindList[i].OUTcontrol.Dispose();
             }
             BindList.Clear();
+            BACK_IMAGE = "null";
             Pan.Invalidate();
 
         }
